@@ -1,0 +1,44 @@
+using System;
+using Welnevik.Web;
+using Welnevik.Web.Binders;
+using Welnevik.Web.Services;
+using Welnevik.Data;
+using Welnevik.Web.Actions;
+using System.IO;
+using Welnevik.Data.Validates;
+
+namespace FileWebManage
+{
+    partial class Controller
+    {
+        [ActionMapper]
+        public class Register : Welnevik.Web.Action
+        {
+            private User _user;
+            private ImageValidate _iv;
+
+            public User User
+            {
+                get { return _user; }
+                set { _user = value; }
+            }
+
+            protected override void OnExecute()
+            {
+                IV.Check();
+                User.Enabled = true;
+                User.UploadSize = 10240;
+                User.Save();
+                Directory.CreateDirectory(Untity.RootPath + User.UserName);
+                base.OnExecute();
+            }
+
+
+            public ImageValidate IV
+            {
+                get { return _iv; }
+                set { _iv = value; }
+            }
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace CYRERIO.Dorremex.App.Intercepts
+{
+    public class EmptyIntercept
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using Welnevik.Users;
+using NClay.Web.Service;
+
+namespace Welnevik.Users.WebApp
+{
+    [ActionMapper(@"TicketExaminer")]
+    public class TicketExaminer : ActionBase
+    {
+    }
+}

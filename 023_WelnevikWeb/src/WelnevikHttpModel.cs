@@ -1,0 +1,91 @@
+using System;
+using System.Web;
+using System.IO;
+using Welnevik.Service;
+using Welnevik.Core;
+using Welnevik.Web.Services;
+using System.Diagnostics;
+using Welnevik.Service.Binders;
+
+namespace Welnevik.Web
+{
+    public class WelnevikHttpModel : IHttpModule
+    {
+        public const string VIEWSTATE_TAG = "__WELNEVIK_VIEWSTATE";
+        public const string EXECUTETIME_TAG = "EXECUTETIME";
+            
+        // This is trivial, and just included for completeness
+        public void Dispose() { }
+
+        public void Init(HttpApplication context)
+        {
+            context.BeginRequest += Init;
+            context.EndRequest += End;
+            context.PreRequestHandlerExecute += RequestExecute;
+        }
+
+        public void RequestExecute(Object source, EventArgs e)
+        {
+            Action presenter = null;
+            ActionBuilder action = null;
+            string virtualpath = null;
+            try
+            {
+                virtualpath = MVCContext.Current.Http.Request.Path;
+                string ext = Path.GetExtension(virtualpath);
+                IRoute route = ActionFactory.RouteTable[ext];
+                if (route == null) return;
+                MVCContext.Current[EXECUTETIME_TAG] = 0;
+                int k = virtualpath.LastIndexOf('.');
+                action = route.Find(virtualpath.Substring(0, k));
+                if (action != null)
+                {
+                    Stopwatch timer = new Stopwatch();
+                    timer.Reset();
+                    timer.Start();
+                    try
+                    {
+                        presenter = (Action)Activator.CreateInstance(action.ActionType);
+                        MVCContext.Current.ViewData = presenter;
+                        ViewStateHandler.__LoadState(presenter, HttpContext.Current.Request[VIEWSTATE_TAG]);
+                        BinderAdapter.Full(presenter, HttpContext.Current.Request.Params, null, (presenter as Action).IsPostBack);
+                        (presenter as Action).ActionType = (ActionType)Enum.Parse(typeof(ActionType), HttpContext.Current.Request.RequestType);
+                        action.Execute(presenter);
+                        if ((presenter as Action).Result != null)
+                            (presenter as Action).Result.Execute();
+                        (presenter as Action).IsPostBack = true;
+                    }
+                    catch (Exception ex)
+                    {
+                        MVCContext.Current.AppError = ex;
+                        if(action.ErrorResult != null) action.ErrorResult.Execute();
+                        else throw ex;
+                    }
+                    finally
+                    {
+                        foreach (PropertyHandler p in action.Properties)
+                        {
+                            MVCContext.Current[p.Property.Name] = p.Get(presenter);
+                        }
+                        timer.Stop();
+                        MVCContext.Current[EXECUTETIME_TAG] = timer.Elapsed.TotalMilliseconds;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                MVCContext.Current.AppError = ex;
+            } 
+        }
+        
+        public void Init(Object source, EventArgs e)
+        {
+            MVCContext.Create();
+        }
+
+        public void End(Object source, EventArgs e)
+        {
+            MVCContext.Close();
+        }
+    }
+}
