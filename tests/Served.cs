@@ -4,24 +4,24 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Threading;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace Backend.Tests
 {
     /// <summary>Starts a web part with the repo's ./serve script once per test run, the way README runs it.</summary>
-    static class Served
+    [TestClass]
+    public class Served
     {
         static readonly Dictionary<string, string> mStarted = new Dictionary<string, string>();
         static readonly List<Process> mProcesses = new List<Process>();
 
         public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
 
-        static Served()
+        [AssemblyCleanup]
+        public static void StopAll()
         {
-            AppDomain.CurrentDomain.ProcessExit += (s, e) =>
-            {
-                foreach (Process p in mProcesses)
-                    Process.Start("kill", "-TERM " + p.Id).WaitForExit();
-            };
+            foreach (Process p in mProcesses)
+                Process.Start("kill", "-TERM " + p.Id).WaitForExit();
         }
 
         /// <summary>Serves the part on 127.0.0.1:port and waits until it answers; returns the base URL.</summary>

@@ -1,6 +1,6 @@
 using System.Collections.Specialized;
 using Welnevik.Web;
-using Welnevik.Web.Binders;
+using Welnevik.Service.Binders;
 using Welnevik.Web.Services;
 using Welnevik.Data;
 using Welnevik.Web.Actions;

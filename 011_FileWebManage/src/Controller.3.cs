@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Welnevik.Web;
-using Welnevik.Web.Binders;
+using Welnevik.Service.Binders;
 using Welnevik.Web.Services;
 using Welnevik.Data;
 using System.Web;
@@ -41,10 +41,10 @@ namespace FileWebManage
 
             protected override void OnExecute()
             {
-                var root = Untity.RootPath + Loginer.UserName + "\\";
+                var root = Untity.RootPath + Loginer.UserName + "/";
                 if (Previous)
                 {
-                    var pos = Path.LastIndexOf("\\");
+                    var pos = Path.LastIndexOf("/");
                     if (pos >= 0)
                     {
                         Path = Path.Substring(0, pos);
@@ -54,7 +54,7 @@ namespace FileWebManage
                         Path = "";
                     }
                     if (!string.IsNullOrEmpty(Path))
-                        Path += "\\";
+                        Path += "/";
                 }
 
                 if (string.IsNullOrEmpty(Path))
@@ -70,9 +70,9 @@ namespace FileWebManage
                 {
                     Items.Add(new FileItem { Name = "\\", Path = root, Type = ItemType.Folder });
 
-                    fFilter = Path.Substring(0, Path.LastIndexOf("\\"));
+                    fFilter = Path.Substring(0, Path.LastIndexOf("/"));
                     if (fFilter.Length < root.Length)
-                        fFilter += "\\";
+                        fFilter += "/";
                     Items.Add(new FileItem { Name = "..", Path = fFilter, Type = ItemType.Folder });
                 }
 
@@ -121,8 +121,8 @@ namespace FileWebManage
 
             private string PressPath(string path)
             {
-                if (path.Substring(path.Length - 1, 1) != "\\")
-                    return path + "\\";
+                if (path.Substring(path.Length - 1, 1) != "/")
+                    return path + "/";
                 return path;
             }
         }

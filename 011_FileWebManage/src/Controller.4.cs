@@ -1,6 +1,6 @@
 using System;
 using Welnevik.Web;
-using Welnevik.Web.Binders;
+using Welnevik.Service.Binders;
 using Welnevik.Web.Services;
 using Welnevik.Data;
 using System.Web;
@@ -37,7 +37,7 @@ namespace FileWebManage
 
             protected override void OnExecute()
             {
-                var root = Untity.RootPath + Loginer.UserName + "\\";
+                var root = Untity.RootPath + Loginer.UserName + "/";
                 var fileName = InFolder(root, root + Path + Resource);
                 if (Type == ItemType.Folder)
                 {

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Welnevik.Web;
-using Welnevik.Web.Binders;
+using Welnevik.Service.Binders;
 using Welnevik.Web.Services;
 using Welnevik.Data;
 using System.Web;
@@ -31,11 +31,11 @@ namespace FileWebManage
             protected override void OnExecute()
             {
                 if (string.IsNullOrEmpty(Path))
-                    Path = Untity.RootPath + Loginer.UserName + "\\";
+                    Path = Untity.RootPath + Loginer.UserName + "/";
                 else
-                    Path = Untity.RootPath + Loginer.UserName + "\\" + Path;
+                    Path = Untity.RootPath + Loginer.UserName + "/" + Path;
 
-                var root = Untity.RootPath + Loginer.UserName + "\\";
+                var root = Untity.RootPath + Loginer.UserName + "/";
                 InFolder(root, Path);
                 foreach (var item in Files)
                 {

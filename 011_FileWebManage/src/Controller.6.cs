@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using Welnevik.Web;
-using Welnevik.Web.Binders;
+using Welnevik.Service.Binders;
 using Welnevik.Web.Services;
 using Welnevik.Data;
 
@@ -20,7 +20,7 @@ namespace FileWebManage
                 set { _match = value; }
             }
 
-            [OutputXml, Bind(Fungible = typeof(List<User>))]
+            [OutputXml, Bind(Fungible = typeof(List<UserView>))]
             public IList<UserView> Items
             {
                 get { return _items; }

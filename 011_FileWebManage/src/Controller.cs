@@ -4,7 +4,7 @@ using Welnevik.Data;
 using Welnevik.Data.Mappings;
 using Welnevik.Data.Validates;
 using BlowfishNET;
-using Welnevik.Web.Binders;
+using Welnevik.Service.Binders;
 using Welnevik.Web.Actions;
 using System.Web.Security;
 using Welnevik.Web.Services;
@@ -19,11 +19,11 @@ namespace FileWebManage
         private static string InFolder(string root, string path)
         {
             var baseDir = System.IO.Path.GetFullPath(root);
-            if (!baseDir.EndsWith("\\"))
-                baseDir += "\\";
+            if (!baseDir.EndsWith("/"))
+                baseDir += "/";
             var full = System.IO.Path.GetFullPath(path);
-            if (!full.StartsWith(baseDir, StringComparison.OrdinalIgnoreCase)
-                && !(full + "\\").Equals(baseDir, StringComparison.OrdinalIgnoreCase))
+            if (!full.StartsWith(baseDir, StringComparison.Ordinal)
+                && !(full + "/").Equals(baseDir, StringComparison.Ordinal))
                 throw new Exception("路径不正确!");
             return path;
         }

@@ -1,5 +1,5 @@
 using Welnevik.Web;
-using Welnevik.Web.Binders;
+using Welnevik.Service.Binders;
 using Welnevik.Web.Services;
 using Welnevik.Data;
 
@@ -27,7 +27,7 @@ namespace FileWebManage
 
             protected override void OnExecute()
             {
-                var root = Untity.RootPath + Loginer.UserName + "\\";
+                var root = Untity.RootPath + Loginer.UserName + "/";
                 var path = InFolder(root, root + Path + FileName);
 
                 MVCContext.Current.Http.Response.Clear();

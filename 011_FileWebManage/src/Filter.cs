@@ -1,5 +1,6 @@
 using System;
 using Welnevik.Web;
+using Welnevik.Data;
 using System.Web.Security;
 using System.IO;
 
@@ -21,23 +22,24 @@ namespace FileWebManage
     [AttributeUsage(AttributeTargets.Class)]
     public class DownLoadFilter : FilterAttribute
     {
-        protected override void OnExecute(Welnevik.Web.Action action)
+        protected override void OnExecute(FilterContext action)
         {
-            Controller.FileDownload FileDown = (Controller.FileDownload)action;
+            Controller.FileDownload FileDown = (Controller.FileDownload)action.Action;
             switch (Path.GetExtension(FileDown.FileName).ToLower())
             {
                 case ".config":
                     throw new Exception("本类型文件无法下载!");
             }
+            action.Execute();
         }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class UploadFilter : FilterAttribute
     {
-        protected override void OnExecute(Welnevik.Web.Action action)
+        protected override void OnExecute(FilterContext action)
         {
-            Controller.UploadFile uploadAction = (Controller.UploadFile)action;
+            Controller.UploadFile uploadAction = (Controller.UploadFile)action.Action;
             foreach (var item in uploadAction.Files)
             {
                 if (Path.GetExtension(item.File.FileName).ToLower() == ".exe")
@@ -45,6 +47,55 @@ namespace FileWebManage
                     throw new Exception("不能上传EXE文件!");
                 }
             }
+            action.Execute();
+        }
+    }
+
+    /// <summary>
+    /// 拒绝未登录的客户端: an ICertificate action passes only with a ClientID that a login handed out.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class CertificateFilter : FilterAttribute
+    {
+        protected override void OnExecute(FilterContext action)
+        {
+            ICertificate certificate = action.Action as ICertificate;
+            if (certificate != null && Untity.GetByClientID(certificate.ClientID) == null)
+                throw new Exception("客户端ID无效,请重新登录!");
+            action.Execute();
+        }
+    }
+
+    /// <summary>
+    /// 只允许管理员执行
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class AdminFilter : FilterAttribute
+    {
+        protected override void OnExecute(FilterContext action)
+        {
+            if (!((Controller.UserBaseAction)action.Action).Loginer.IsAdmin)
+                throw new Exception("只有管理员可以执行该操作!");
+            action.Execute();
+        }
+    }
+
+    /// <summary>
+    /// Sets the app's SQLite database (app_data/FileWebManage.db) on the first request.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public class SetConnection : FilterAttribute
+    {
+        static bool IsChangeConnection = false;
+
+        protected override void OnExecute(FilterContext action)
+        {
+            if (!IsChangeConnection)
+            {
+                DBContext.SetConnectionString(ConnectionType.Default, "Data Source=" + MVCContext.Current.Http.Request.PhysicalApplicationPath + "app_data/FileWebManage.db");
+                IsChangeConnection = true;
+            }
+            action.Execute();
         }
     }
 }

@@ -1,5 +1,5 @@
 using Welnevik.Web;
-using Welnevik.Web.Binders;
+using Welnevik.Service.Binders;
 using Welnevik.Web.Services;
 using Welnevik.Data;
 using System.Web;
@@ -31,10 +31,10 @@ namespace FileWebManage
             protected override void OnExecute()
             {
                 if (string.IsNullOrEmpty(Path))
-                    Path = Untity.RootPath + Loginer.UserName + "\\";
+                    Path = Untity.RootPath + Loginer.UserName + "/";
                 else
-                    Path = Untity.RootPath + Loginer.UserName + "\\" + Path;
-                Directory.CreateDirectory(InFolder(Untity.RootPath + Loginer.UserName + "\\", Path + FolderName));
+                    Path = Untity.RootPath + Loginer.UserName + "/" + Path;
+                Directory.CreateDirectory(InFolder(Untity.RootPath + Loginer.UserName + "/", Path + FolderName));
 
                 base.OnExecute();
             }

@@ -31,5 +31,20 @@ namespace Welnevik.Service
 		public ParameterBindInfo()
 		{
 		}
+
+		private System.Reflection.ParameterInfo mInfo;
+		public System.Reflection.ParameterInfo Info
+		{
+			get { return mInfo; }
+			set { mInfo = value; }
+		}
+
+		/// <summary>
+		/// Out and ref parameters.
+		/// </summary>
+		public bool IsOutput
+		{
+			get { return Info.ParameterType.IsByRef; }
+		}
 	}
 }

@@ -2,7 +2,9 @@ namespace Welnevik.Service
 {
 	using System;
 	using System.Collections.Generic;
+	using System.Reflection;
 	using System.Reflection.Emit;
+	using System.Runtime.ExceptionServices;
 	using Binders;
 
 	public abstract class Intercept : IIntercept
@@ -51,6 +53,139 @@ namespace Welnevik.Service
 		{
 			// Comparing y to x sorts by descending Level, so level 3 comes before level 1.
 			return ((int)y.Level).CompareTo((int)x.Level);
+		}
+	}
+
+	public interface IIntercept
+	{
+		IntercepLevel Level { get; }
+		void Execute(MethodContext context);
+		IList<IInterceptTypeDes> Filter { get; }
+		IList<IInterceptTypeDes> SkipFilter { get; }
+	}
+
+	/// <summary>
+	/// None is the lowest level; higher levels run first.
+	/// </summary>
+	public enum IntercepLevel
+	{
+		None,
+		Min,
+		Normal,
+		Max
+	}
+
+	public interface IInterceptTypeDes
+	{
+		bool Match(Type type, MethodInfo method);
+	}
+
+	public class InterceptTypeDes<T> : IInterceptTypeDes where T : class, new()
+	{
+		private List<string> mMethods = new List<string>();
+
+		/// <summary>
+		/// With no method added, every method of T matches.
+		/// </summary>
+		public InterceptTypeDes<T> AddMethod(params string[] methods)
+		{
+			mMethods.AddRange(methods);
+			return this;
+		}
+
+		public bool Match(Type type, MethodInfo method)
+		{
+			return type == typeof(T) && (mMethods.Count == 0 || mMethods.Contains(method.Name));
+		}
+	}
+
+	public class MethodAgent
+	{
+		/// <summary>
+		/// One instance of each IIntercept class with a parameterless constructor in the loaded assemblies.
+		/// </summary>
+		private static readonly List<IIntercept> mAllIntercepts = FindIntercepts();
+		private object mService;
+		private MethodInfo mMethod;
+		private List<IIntercept> mIntercepts = new List<IIntercept>();
+		private List<ParameterBindInfo> mParameters = new List<ParameterBindInfo>();
+
+		internal MethodAgent(object service, MethodInfo method)
+		{
+			mService = service;
+			mMethod = method;
+			foreach (ParameterInfo p in method.GetParameters())
+				mParameters.Add(new ParameterBindInfo { Info = p });
+			foreach (IIntercept i in mAllIntercepts)
+			{
+				// A null or empty Filter restricts nothing.
+				if ((i.Filter == null || i.Filter.Count == 0 || Match(i.Filter)) && !Match(i.SkipFilter))
+					mIntercepts.Add(i);
+			}
+			mIntercepts.Sort(new InterceptSort());
+		}
+
+		internal IList<IIntercept> Intercepts
+		{
+			get { return mIntercepts; }
+		}
+
+		internal IList<ParameterBindInfo> Parameters
+		{
+			get { return mParameters; }
+		}
+
+		/// <summary>
+		/// Out and ref values are written back into parameters.
+		/// </summary>
+		internal object Execute(object[] parameters)
+		{
+			try
+			{
+				return mMethod.Invoke(mService, parameters);
+			}
+			catch (TargetInvocationException e)
+			{
+				ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				throw;
+			}
+		}
+
+		private bool Match(IList<IInterceptTypeDes> filter)
+		{
+			if (filter != null)
+				foreach (IInterceptTypeDes des in filter)
+					if (des.Match(mService.GetType(), mMethod)) return true;
+			return false;
+		}
+
+		/// <summary>
+		/// Runs method on service through the intercepts that apply to it; the returned context holds
+		/// Result and OutputProperties.
+		/// </summary>
+		public static MethodContext Invoke(object service, MethodInfo method, object[] parameters)
+		{
+			using (MethodContext context = new MethodContext(new MethodAgent(service, method)) { Parameters = parameters })
+			{
+				context.Execute();
+				return context;
+			}
+		}
+
+		private static List<IIntercept> FindIntercepts()
+		{
+			List<IIntercept> ret = new List<IIntercept>();
+			foreach (Type type in LoadedTypes())
+				if (typeof(IIntercept).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null)
+					ret.Add((IIntercept)Activator.CreateInstance(type));
+			return ret;
+		}
+
+		internal static IEnumerable<Type> LoadedTypes()
+		{
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+				foreach (Type type in assembly.GetTypes())
+					yield return type;
 		}
 	}
 }

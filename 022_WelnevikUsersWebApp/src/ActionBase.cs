@@ -1,12 +1,13 @@
 using System;
 using Welnevik.Users;
-using NClay;
-using NClay.Web.Actions;
-using NClay.Web.Service;
+using Welnevik.Core;
+using Welnevik.Web.Actions;
+using Welnevik.Web.Services;
 
 namespace Welnevik.Users.WebApp
 {
-    public class ActionBase : NClay.Web.Presenter
+    [AllFilter]
+    public class ActionBase : Welnevik.Web.Action
     {
         protected bool mIsLogin = false;
         [OutputXml]
@@ -25,7 +26,7 @@ namespace Welnevik.Users.WebApp
         {
             base.OnExecute();
             
-            mLoginer = _UserService.Load(Context.HttpContext.User.Identity.Name);
+            mLoginer = _UserService.Load(Welnevik.Web.MVCContext.Current.Http.User.Identity.Name);
             mIsLogin = Loginer != null;
 
             if (SigninAccess && Loginer == null)

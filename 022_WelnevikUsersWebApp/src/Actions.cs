@@ -1,6 +1,6 @@
 using System;
 using Welnevik.Users;
-using NClay.Web.Service;
+using Welnevik.Web.Services;
 
 namespace Welnevik.Users.WebApp
 {
@@ -13,7 +13,7 @@ namespace Welnevik.Users.WebApp
         {
             Result result;
             result = _UserService.Register(User);
-            if (result != Result.None)
+            if (result != Welnevik.Users.Result.处理成功)
             {
                 throw new Exception(result.ToString());
             }

@@ -1,19 +1,18 @@
-using NClay.Web;
+using Welnevik.Web;
 using System.Web;
-using NClay;
+using Welnevik.Core;
 using Welnevik.Users;
 using Welnevik.Data;
 
 namespace Welnevik.Users.WebApp
 {
-    [FilterAttribute(@"\.*")]
-    public class AllFilter : IFilterHandler
+    public class AllFilter : FilterAttribute
     {
-        #region IFilterHandler Members
+        #region FilterAttribute Members
 
-        public void Execute(FilterContext context)
+        protected override void OnExecute(FilterContext context)
         {
-            DBContext.DB = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + CoreFun.AppPath + "user.mdb";
+            DBContext.DB = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + HttpRuntime.AppDomainAppPath + "user.mdb";
             context.Execute();
         }
 

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
-using NClay.Web.Service;
+using Welnevik.Web.Services;
 using Welnevik.Users;
-using NClay;
+using Welnevik.Core;
 using Welnevik.Data;
 
 namespace Welnevik.Users.WebApp

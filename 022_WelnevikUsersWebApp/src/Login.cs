@@ -1,7 +1,7 @@
 using Welnevik.Users;
-using NClay.Web.Service;
-using NClay.Web.Actions;
-using NClay;
+using Welnevik.Web.Services;
+using Welnevik.Web.Actions;
+using Welnevik.Core;
 using System.Web.UI;
 using System.Web.Security;
 

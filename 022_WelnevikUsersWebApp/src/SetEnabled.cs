@@ -1,4 +1,4 @@
-using NClay.Web.Service;
+using Welnevik.Web.Services;
 
 namespace Welnevik.Users.WebApp
 {

@@ -1,5 +1,5 @@
 using Welnevik.Users;
-using NClay.Web.Service;
+using Welnevik.Web.Services;
 
 namespace Welnevik.Users.WebApp
 {

@@ -52,6 +52,7 @@ namespace Welnevik.Web
 		/// </summary>
 		void IAction.Execute()
 		{
+			if (this.ActionType == ActionType.Load) this.OnGet(); else this.OnPost();
 			this.OnExecute();
 		}
 
@@ -59,6 +60,18 @@ namespace Welnevik.Web
 		/// Called when [execute].
 		/// </summary>
 		protected virtual void OnExecute()
+		{ }
+
+		/// <summary>
+		/// Called after OnExecute for a Load (GET) request.
+		/// </summary>
+		protected virtual void OnGet()
+		{ }
+
+		/// <summary>
+		/// Called after OnExecute for an Execute (POST) request.
+		/// </summary>
+		protected virtual void OnPost()
 		{ }
 
 		/// <summary>

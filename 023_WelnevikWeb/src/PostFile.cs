@@ -74,4 +74,26 @@ namespace Welnevik.Web
 
         #endregion
     }
+
+    /// <summary>
+    /// 提交的文件
+    /// </summary>
+    public class PostFile
+    {
+        HttpPostedFile mFile;
+
+        public HttpPostedFile File
+        {
+            get { return mFile; }
+            set { mFile = value; }
+        }
+
+        /// <summary>
+        /// 保存到指定文件
+        /// </summary>
+        public void Save(string filename)
+        {
+            File.SaveAs(filename);
+        }
+    }
 }

@@ -55,6 +55,8 @@ namespace Welnevik.Web
                             (presenter as Action).Result.Execute();
                         (presenter as Action).IsPostBack = true;
                     }
+                    // Redirect and Response.End end the request this way; that is no error.
+                    catch (System.Threading.ThreadAbortException) { throw; }
                     catch (Exception ex)
                     {
                         MVCContext.Current.AppError = ex;
@@ -72,6 +74,7 @@ namespace Welnevik.Web
                     }
                 }
             }
+            catch (System.Threading.ThreadAbortException) { throw; }
             catch (Exception ex)
             {
                 MVCContext.Current.AppError = ex;

@@ -23,7 +23,7 @@ namespace CYRERIO.Dorremex.App.Intercepts
         {
             if (!IsChangeConnection)
             {
-                string mdbPath = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0}app_data\\DKPDb.mdb";
+                string mdbPath = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0}app_data/DKPDb.mdb";
 
                 DBContext.SetConnectionString(ConnectionType.Default,
                                               string.Format(mdbPath, 

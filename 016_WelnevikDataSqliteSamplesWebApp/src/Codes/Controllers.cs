@@ -252,14 +252,14 @@ namespace Welnevik.Data.SqliteSamples.WebApp.Codes
                 Employees = exp.List<Employee>();
                 Customers = exp.List<Customer>();
 
-                if (EmployeeID != null)
+                if (!string.IsNullOrEmpty(EmployeeID))
                 {
                     // The column is qualified with "orders" so the comparison targets the orders
                     // table within the view's join.
                     exp &= Order.employeeID.At("orders") == EmployeeID;
                     UrlParams.Add("employeeid", EmployeeID);
                 }
-                if (CustomerID != null)
+                if (!string.IsNullOrEmpty(CustomerID))
                 {
                     exp &= Order.customerID.At("customers") == CustomerID;
                     UrlParams.Add("customerid", CustomerID);

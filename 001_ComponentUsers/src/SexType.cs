@@ -1,0 +1,8 @@
+namespace Component.Users
+{
+    public enum SexType
+    {
+        Male,
+        Femele,
+    }
+}

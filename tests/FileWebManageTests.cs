@@ -1,0 +1,237 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Xml.Linq;
+using Microsoft.VisualStudio.TestTools.UnitTesting;
+
+namespace Backend.Tests
+{
+    /// <summary>011 through HTTP as its client drives it: "/Action.xml" requests that answer XML.</summary>
+    [TestClass]
+    public class FileWebManageTests
+    {
+        static readonly string mData = Path.Combine(Served.Root, "011_FileWebManage/src/app_data/");
+        static readonly CookieContainer mCookies = new CookieContainer();
+        static string mUrl, mCode, mAdmin;
+
+        [ClassInitialize]
+        public static void Start(TestContext context)
+        {
+            mUrl = Served.Start("011_FileWebManage", 8111);
+            mCode = ReadCode(Get("ImageValidate", ""));
+            mAdmin = Login("admin", "admin").Element("ClientID").Value;
+        }
+
+        static Stream Get(string action, string query)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(mUrl + "/" + action + ".xml?" + query);
+            request.CookieContainer = mCookies;
+            var stream = new MemoryStream();
+            using (var response = request.GetResponse())
+                response.GetResponseStream().CopyTo(stream);
+            stream.Position = 0;
+            return stream;
+        }
+
+        static XElement Call(string action, string query)
+        {
+            return XElement.Load(Get(action, query));
+        }
+
+        /// <summary>Reads the captcha as a person would: each 16 pixel cell against the digits drawn there in the same font.</summary>
+        internal static string ReadCode(Stream png)
+        {
+            using (var image = new Bitmap(png))
+            using (var font = new Font(FontFamily.GenericMonospace, 14))
+            {
+                string code = "";
+                for (int cell = 0; cell < image.Width / 16; cell++)
+                    code += "0123456789".First(digit =>
+                    {
+                        using (var glyph = new Bitmap(image.Width, image.Height))
+                        using (var g = Graphics.FromImage(glyph))
+                        {
+                            g.Clear(Color.White);
+                            g.DrawString(digit.ToString(), font, Brushes.Black, cell * 16, 2);
+                            return Enumerable.Range(cell * 16, 16).All(x => Enumerable.Range(0, image.Height).All(y => image.GetPixel(x, y).ToArgb() == glyph.GetPixel(x, y).ToArgb()));
+                        }
+                    });
+                return code;
+            }
+        }
+
+        static XElement Login(string name, string password)
+        {
+            return Call("Login", "UserName=" + name + "&UserPWD=" + password + "&Code=" + mCode);
+        }
+
+        /// <summary>Registers a new user and logs in; returns the client ID.</summary>
+        static string NewUser(out string name)
+        {
+            name = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Assert.AreEqual("Result", Call("Register", "UserName=" + name + "&UserPWD=pw&Code=" + mCode).Name.LocalName);
+            return Login(name, "pw").Element("ClientID").Value;
+        }
+
+        static string UserID(string name)
+        {
+            return Call("UserList", "clientid=" + mAdmin + "&MatchName=" + name).Descendants("UserID").Single().Value;
+        }
+
+        static string Sql(string query)
+        {
+            var info = new ProcessStartInfo("sqlite3", "\"" + mData + "FileWebManage.db\" \"" + query + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
+            using (var process = Process.Start(info))
+                return process.StandardOutput.ReadToEnd().Trim();
+        }
+
+        static void AssertError(string message, XElement answer)
+        {
+            Assert.AreEqual("Error", answer.Name.LocalName);
+            Assert.AreEqual(message, answer.Value);
+        }
+
+        [TestMethod]
+        public void RegisterChecksTheCaptchaAndMakesTheFolder()
+        {
+            AssertError("验证码不正确!", Call("Register", "UserName=nobody&UserPWD=pw&Code=x" + mCode));
+            string name;
+            NewUser(out name);
+            Assert.IsTrue(Directory.Exists(mData + "files/" + name));
+        }
+
+        [TestMethod]
+        public void LoginGivesClientIDAndUploadSize()
+        {
+            string name;
+            NewUser(out name);
+            XElement answer = Login(name, "pw");
+            Assert.AreEqual(32, answer.Element("ClientID").Value.Length);
+            Assert.AreEqual("10240", answer.Element("UploadSize").Value);
+            AssertError("用户名或密码不正确!", Login(name, "other"));
+            AssertError("用户名或密码不正确!", Login("x" + name, "pw"));
+        }
+
+        [TestMethod]
+        public void ContentListGivesFoldersThenFilesAndGoesUp()
+        {
+            string name, client = NewUser(out name);
+            File.WriteAllText(mData + "files/" + name + "/a.txt", "a");
+            Directory.CreateDirectory(mData + "files/" + name + "/docs/sub");
+            XElement root = Call("ContentList", "clientid=" + client);
+            Assert.AreEqual("docs/ a.txt", string.Join(" ", root.Descendants("FileItem").Select(i => i.Element("Path").Value)));
+            XElement docs = Call("ContentList", "clientid=" + client + "&Path=docs/");
+            Assert.AreEqual("docs/", docs.Element("Path").Value);
+            Assert.AreEqual(@"\: ..:docs sub:docs/sub/", string.Join(" ", docs.Descendants("FileItem").Select(i => i.Element("Name").Value + ":" + i.Element("Path").Value)));
+            Assert.AreEqual("docs/", Call("ContentList", "clientid=" + client + "&Path=docs/sub&Previous=true").Element("Path").Value);
+            Assert.AreEqual("", Call("ContentList", "clientid=" + client + "&Path=docs&Previous=true").Element("Path").Value);
+        }
+
+        [TestMethod]
+        public void NewFolderMakesTheFolder()
+        {
+            string name, client = NewUser(out name);
+            Call("NewFolder", "clientid=" + client + "&FolderName=docs");
+            Call("NewFolder", "clientid=" + client + "&Path=docs/&FolderName=sub");
+            Assert.IsTrue(Directory.Exists(mData + "files/" + name + "/docs/sub"));
+        }
+
+        [TestMethod]
+        public void UploadFileSavesFilesButNoExe()
+        {
+            string name, client = NewUser(out name), file = Path.Combine(Path.GetTempPath(), name);
+            File.WriteAllText(file + ".txt", "hello");
+            File.WriteAllText(file + ".exe", "MZ");
+            Directory.CreateDirectory(mData + "files/" + name + "/docs");
+            var web = new WebClient();
+            web.UploadFile(mUrl + "/UploadFile.xml?clientid=" + client + "&Path=docs/", file + ".txt");
+            Assert.AreEqual("hello", File.ReadAllText(mData + "files/" + name + "/docs/" + name + ".txt"));
+            AssertError("不能上传EXE文件!", XElement.Load(new MemoryStream(web.UploadFile(mUrl + "/UploadFile.xml?clientid=" + client, file + ".exe"))));
+            Assert.IsFalse(File.Exists(mData + "files/" + name + "/" + name + ".exe"));
+        }
+
+        [TestMethod]
+        public void FileDownloadGivesTheBytesButNoConfig()
+        {
+            string name, client = NewUser(out name);
+            Directory.CreateDirectory(mData + "files/" + name + "/docs");
+            File.WriteAllBytes(mData + "files/" + name + "/docs/b.bin", new byte[] { 0, 1, 255 });
+            CollectionAssert.AreEqual(new byte[] { 0, 1, 255 }, ((MemoryStream)Get("FileDownload", "clientid=" + client + "&Path=docs/&FileName=b.bin")).ToArray());
+            AssertError("本类型文件无法下载!", Call("FileDownload", "clientid=" + client + "&FileName=app.config"));
+        }
+
+        [TestMethod]
+        public void ContentDeleteDeletesAFileAndAFolder()
+        {
+            string name, client = NewUser(out name), home = mData + "files/" + name + "/";
+            Directory.CreateDirectory(home + "docs/sub");
+            File.WriteAllText(home + "docs/a.txt", "a");
+            Call("ContentDelete", "clientid=" + client + "&Path=docs/&Resource=a.txt&Type=File");
+            Assert.IsFalse(File.Exists(home + "docs/a.txt"));
+            Call("ContentDelete", "clientid=" + client + "&Resource=docs&Type=Folder");
+            Assert.IsFalse(Directory.Exists(home + "docs"));
+        }
+
+        [TestMethod]
+        public void RequestsNeedAClientIDAndStayInTheUsersFolder()
+        {
+            AssertError("客户端ID无效,请重新登录!", Call("ContentList", ""));
+            AssertError("客户端ID无效,请重新登录!", Call("ContentList", "clientid=" + Guid.NewGuid().ToString("N")));
+            string name, client = NewUser(out name), other = name.ToUpper();
+            Call("Register", "UserName=" + other + "&UserPWD=pw&Code=" + mCode);
+            AssertError("路径不正确!", Call("ContentList", "clientid=" + client + "&Path=../" + other + "/"));
+            AssertError("路径不正确!", Call("NewFolder", "clientid=" + client + "&FolderName=../" + other + "/x"));
+            Assert.IsFalse(Directory.Exists(mData + "files/" + other + "/x"));
+        }
+
+        [TestMethod]
+        public void UserListIsForAdminsOnly()
+        {
+            string name, client = NewUser(out name);
+            XElement user = Call("UserList", "clientid=" + mAdmin + "&MatchName=" + name).Descendants("UserView").Single();
+            Assert.AreEqual(name, user.Element("UserName").Value);
+            Assert.IsNull(user.Element("UserPWD"));
+            Assert.IsTrue(Call("UserList", "clientid=" + mAdmin).Descendants("UserName").Any(n => n.Value == "admin"));
+            AssertError("只有管理员可以执行该操作!", Call("UserList", "clientid=" + client));
+        }
+
+        [TestMethod]
+        public void EnabledUserStopsAndAllowsLogin()
+        {
+            string name, client = NewUser(out name), id = UserID(name);
+            AssertError("只有管理员可以执行该操作!", Call("EnabledUser", "clientid=" + client + "&UserID=" + id + "&Enabled=false"));
+            Call("EnabledUser", "clientid=" + mAdmin + "&UserID=" + id + "&Enabled=false");
+            AssertError("该用户已经禁用，请与管理员联系!", Login(name, "pw"));
+            Call("EnabledUser", "clientid=" + mAdmin + "&UserID=" + id + "&Enabled=true");
+            Assert.AreEqual("Result", Login(name, "pw").Name.LocalName);
+        }
+
+        [TestMethod]
+        public void DeleteUserRemovesTheUsers()
+        {
+            string name, client = NewUser(out name), other;
+            NewUser(out other);
+            string ids = "UserID=" + UserID(name) + "&UserID=" + UserID(other);
+            AssertError("只有管理员可以执行该操作!", Call("DeleteUser", "clientid=" + client + "&" + ids));
+            Call("DeleteUser", "clientid=" + mAdmin + "&" + ids);
+            Assert.IsFalse(Call("UserList", "clientid=" + mAdmin).Descendants("UserName").Any(n => n.Value == name || n.Value == other));
+            AssertError("客户端ID无效,请重新登录!", Call("ContentList", "clientid=" + client));
+        }
+
+        [TestMethod]
+        public void SetPermissionsCreatesThenUpdatesOneRow()
+        {
+            string name, id;
+            NewUser(out name);
+            id = UserID(name);
+            string rows = "select CanUpload, CanDownload, CanModify from Permissions where UserID = '" + id + "'";
+            Call("SetPermissions", "clientid=" + mAdmin + "&UserID=" + id + "&Folder=docs/&CanUpload=true");
+            Assert.AreEqual("1|0|0", Sql(rows));
+            Call("SetPermissions", "clientid=" + mAdmin + "&UserID=" + id + "&Folder=docs/&CanDownload=true&CanModify=true");
+            Assert.AreEqual("0|1|1", Sql(rows));
+        }
+    }
+}
