@@ -27,8 +27,13 @@ namespace Backend.Tests
 
         static Stream Get(string action, string query)
         {
-            var request = (HttpWebRequest)WebRequest.Create(mUrl + "/" + action + ".xml?" + query);
-            request.CookieContainer = mCookies;
+            return Get(mUrl + "/" + action + ".xml?" + query, mCookies);
+        }
+
+        internal static Stream Get(string url, CookieContainer cookies)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(url);
+            request.CookieContainer = cookies;
             var stream = new MemoryStream();
             using (var response = request.GetResponse())
                 response.GetResponseStream().CopyTo(stream);
@@ -88,7 +93,7 @@ namespace Backend.Tests
                 return process.StandardOutput.ReadToEnd().Trim();
         }
 
-        static void AssertError(string message, XElement answer)
+        internal static void AssertError(string message, XElement answer)
         {
             Assert.AreEqual("Error", answer.Name.LocalName);
             Assert.AreEqual(message, answer.Value);

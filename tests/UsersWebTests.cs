@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Xml.Linq;
 using Microsoft.VisualStudio.TestTools.UnitTesting;
+using static Backend.Tests.FileWebManageTests;
 
 namespace Backend.Tests
 {
@@ -23,13 +24,7 @@ namespace Backend.Tests
 
         static Stream Get(CookieContainer cookies, string action, string query)
         {
-            var request = (HttpWebRequest)WebRequest.Create(mUrl + "/" + action + ".xml?" + query);
-            request.CookieContainer = cookies;
-            var stream = new MemoryStream();
-            using (var response = request.GetResponse())
-                response.GetResponseStream().CopyTo(stream);
-            stream.Position = 0;
-            return stream;
+            return FileWebManageTests.Get(mUrl + "/" + action + ".xml?" + query, cookies);
         }
 
         static XElement Call(CookieContainer cookies, string action, string query)
@@ -39,7 +34,7 @@ namespace Backend.Tests
 
         static XElement Login(CookieContainer cookies, string name, string password)
         {
-            string code = FileWebManageTests.ReadCode(Get(cookies, "ImageValidate", ""));
+            string code = ReadCode(Get(cookies, "ImageValidate", ""));
             return Call(cookies, "login", "UserName=" + name + "&UserPWD=" + password + "&Code=" + code);
         }
 
@@ -49,12 +44,6 @@ namespace Backend.Tests
             string name = prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
             Assert.AreEqual("Result", Call(null, "Register", "UserName=" + name + "&UserPWD=pw&EMail=" + name + "@mail.test").Name.LocalName);
             return name;
-        }
-
-        static void AssertError(string message, XElement answer)
-        {
-            Assert.AreEqual("Error", answer.Name.LocalName);
-            Assert.AreEqual(message, answer.Value);
         }
 
         [TestMethod]
@@ -72,7 +61,7 @@ namespace Backend.Tests
         {
             string name = NewUser();
             var cookies = new CookieContainer();
-            string code = FileWebManageTests.ReadCode(Get(cookies, "ImageValidate", ""));
+            string code = ReadCode(Get(cookies, "ImageValidate", ""));
             AssertError("验证码不正确!", Call(cookies, "login", "UserName=" + name + "&UserPWD=pw&Code=x" + code));
             Assert.AreEqual("false", Call(cookies, "login", "UserName=" + name + "&UserPWD=other&Code=" + code).Element("IsLogin").Value);
             Assert.AreEqual(1, cookies.Count);

@@ -21,7 +21,7 @@ namespace Welnevik.Users.WebApp
         {
             int RecordCount = 0;
 
-            Items = _UserService.List(MatchEMail, MatchName,
+            Items = _UserService.List(MatchName, MatchEMail,
                 new Region { Start = DataPage.PageSize * DataPage.PageIndex, Size = DataPage.PageSize }, null,
                 out RecordCount);
             DataPage.RecordCount = RecordCount;

@@ -52,8 +52,8 @@ namespace Welnevik.Web
 		/// </summary>
 		void IAction.Execute()
 		{
-			if (this.ActionType == ActionType.Load) this.OnGet(); else this.OnPost();
 			this.OnExecute();
+			if (this.ActionType == ActionType.Load) this.OnGet(); else this.OnPost();
 		}
 
 		/// <summary>
