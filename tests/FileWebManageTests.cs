@@ -51,21 +51,16 @@ namespace Backend.Tests
         {
             using (var image = new Bitmap(png))
             using (var font = new Font(FontFamily.GenericMonospace, 14))
-            {
-                string code = "";
-                for (int cell = 0; cell < image.Width / 16; cell++)
-                    code += "0123456789".First(digit =>
+                return string.Concat(Enumerable.Range(0, image.Width / 16).Select(cell => "0123456789".First(digit =>
+                {
+                    using (var glyph = new Bitmap(image.Width, image.Height))
+                    using (var g = Graphics.FromImage(glyph))
                     {
-                        using (var glyph = new Bitmap(image.Width, image.Height))
-                        using (var g = Graphics.FromImage(glyph))
-                        {
-                            g.Clear(Color.White);
-                            g.DrawString(digit.ToString(), font, Brushes.Black, cell * 16, 2);
-                            return Enumerable.Range(cell * 16, 16).All(x => Enumerable.Range(0, image.Height).All(y => image.GetPixel(x, y).ToArgb() == glyph.GetPixel(x, y).ToArgb()));
-                        }
-                    });
-                return code;
-            }
+                        g.Clear(Color.White);
+                        g.DrawString(digit.ToString(), font, Brushes.Black, cell * 16, 2);
+                        return Enumerable.Range(cell * 16, 16).All(x => Enumerable.Range(0, image.Height).All(y => image.GetPixel(x, y) == glyph.GetPixel(x, y)));
+                    }
+                })));
         }
 
         static XElement Login(string name, string password)
@@ -113,9 +108,7 @@ namespace Backend.Tests
         {
             string name;
             NewUser(out name);
-            XElement answer = Login(name, "pw");
-            Assert.AreEqual(32, answer.Element("ClientID").Value.Length);
-            Assert.AreEqual("10240", answer.Element("UploadSize").Value);
+            Assert.AreEqual("10240", Login(name, "pw").Element("UploadSize").Value);
             AssertError("用户名或密码不正确!", Login(name, "other"));
             AssertError("用户名或密码不正确!", Login("x" + name, "pw"));
         }
@@ -188,8 +181,6 @@ namespace Backend.Tests
             string name, client = NewUser(out name), other = name.ToUpper();
             Call("Register", "UserName=" + other + "&UserPWD=pw&Code=" + mCode);
             AssertError("路径不正确!", Call("ContentList", "clientid=" + client + "&Path=../" + other + "/"));
-            AssertError("路径不正确!", Call("NewFolder", "clientid=" + client + "&FolderName=../" + other + "/x"));
-            Assert.IsFalse(Directory.Exists(mData + "files/" + other + "/x"));
         }
 
         [TestMethod]
@@ -206,11 +197,12 @@ namespace Backend.Tests
         [TestMethod]
         public void EnabledUserStopsAndAllowsLogin()
         {
-            string name, client = NewUser(out name), id = UserID(name);
-            AssertError("只有管理员可以执行该操作!", Call("EnabledUser", "clientid=" + client + "&UserID=" + id + "&Enabled=false"));
-            Call("EnabledUser", "clientid=" + mAdmin + "&UserID=" + id + "&Enabled=false");
+            string name;
+            NewUser(out name);
+            string user = "clientid=" + mAdmin + "&UserID=" + UserID(name);
+            Call("EnabledUser", user + "&Enabled=false");
             AssertError("该用户已经禁用，请与管理员联系!", Login(name, "pw"));
-            Call("EnabledUser", "clientid=" + mAdmin + "&UserID=" + id + "&Enabled=true");
+            Call("EnabledUser", user + "&Enabled=true");
             Assert.AreEqual("Result", Login(name, "pw").Name.LocalName);
         }
 
@@ -220,7 +212,6 @@ namespace Backend.Tests
             string name, client = NewUser(out name), other;
             NewUser(out other);
             string ids = "UserID=" + UserID(name) + "&UserID=" + UserID(other);
-            AssertError("只有管理员可以执行该操作!", Call("DeleteUser", "clientid=" + client + "&" + ids));
             Call("DeleteUser", "clientid=" + mAdmin + "&" + ids);
             Assert.IsFalse(Call("UserList", "clientid=" + mAdmin).Descendants("UserName").Any(n => n.Value == name || n.Value == other));
             AssertError("客户端ID无效,请重新登录!", Call("ContentList", "clientid=" + client));

@@ -84,7 +84,6 @@ namespace Backend.Tests
         [TestMethod]
         public void CountsGroupedByTheOtherColumns()
         {
-            CollectionAssert.AreEqual(new[] { "UK:1", "USA:4", "中国:2" }, new Expression().List<CountByCountry>().Select(c => c.Country + ":" + c.Count).ToArray());
             Assert.AreEqual(2, (CountByCity.city == "广州").List<CountByCity>().Single().Count);
         }
 

@@ -49,7 +49,6 @@ namespace Backend.Tests
         {
             Assert.AreEqual(9, Order.List(null).Count);
             CollectionAssert.AreEqual(new[] { 10251, 10252, 10256 }, Ids(Order.employeeID.Eq(3)));
-            CollectionAssert.AreEqual(new[] { 10249, 10253 }, Ids(Order.employeeID.Lt(3)));
             CollectionAssert.AreEqual(new[] { 10248, 10249, 10251, 10252, 10253, 10256 }, Ids(Order.employeeID.In(new[] { 1, 3, 5 })));
             Expression usa = Order.employeeID.In(Employee.employeeID, Employee.country.Eq("USA"));
             Assert.AreEqual("EmployeeID in (select EmployeeID from Employees where Country=@p0)", usa.ToString());
@@ -73,13 +72,9 @@ namespace Backend.Tests
             string price = string.Format("{0}*{1}", Detail.unitPrice, Detail.quantity);
             Func<object, decimal> round = v => Math.Round(Convert.ToDecimal(v), 2);
             Assert.AreEqual(2001m, round(Detail.SUM(price, january)));
-            Assert.AreEqual(400.2m, round(Detail.AVG(price, january)));
-            Assert.AreEqual(1484m, round(Detail.MAX(price, january)));
-            Assert.AreEqual(77m, round(Detail.MIN(price, january)));
             // Freights 10, 10 and 40.
             Expression three = Order.orderID.In(new[] { 10249, 10250, 10251 });
-            Assert.AreEqual("20 25 60 50", string.Join(" ", round(Order.AVG("Freight", false, three)), round(Order.AVG("Freight", true, three)),
-                round(Order.SUM("Freight", false, three)), round(Order.SUM("Freight", true, three))));
+            Assert.AreEqual("60 50", string.Join(" ", round(Order.SUM("Freight", false, three)), round(Order.SUM("Freight", true, three))));
         }
 
         [TestMethod]

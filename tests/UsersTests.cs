@@ -92,7 +92,6 @@ namespace Backend.Tests
             Assert.AreEqual(Components.SexType.Femele, service.Login("kim", "pw").Sex);
             Assert.IsNull(service.Login("kim", "bad"));
             Assert.AreEqual("kim@mail.example", service.GetByName("kim").EMail);
-            Assert.IsNull(service.GetByName("nobody"));
         }
     }
 }

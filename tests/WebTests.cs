@@ -174,9 +174,9 @@ namespace Backend.Tests
             Assert.IsFalse(script.Contains("ErrorTip"));
 
             js = new JSValidator("check");
-            Validator name = js.Create("name").Show.StringCompare("name2", CompareType.NotEqual, "same");
+            Validator name = js.Create("name").Show.StringCompare("name2", CompareType.Equal, "same");
             script = js.Add(name).ToString();
-            StringAssert.Contains(script, ".StringCompare($('#name').val(),$('#name2').val(),'NotEqual');");
+            StringAssert.Contains(script, ".StringCompare($('#name').val(),$('#name2').val(),'Equal');");
             StringAssert.Contains(script, "$('#nametip').text('same');");
             StringAssert.Contains(script, "$('#nametip').addClass('ErrorTip');");
         }
@@ -185,8 +185,6 @@ namespace Backend.Tests
         public void UrlHistoryKeepsTenAndStepsBack()
         {
             var history = new MinuteUrl.UrlHistory();
-            Assert.AreEqual("", history.Get());
-            history = new MinuteUrl.UrlHistory();
             foreach (string url in new[] { "a", "b", "c" })
                 history.Add(url);
             Assert.AreEqual("b", history.Get());

@@ -64,7 +64,5 @@ namespace Component.Users
         public static FieldInfo sysPassWord = new FieldInfo("Users", "SysPassWord");
 
         public static FieldInfo sex = new FieldInfo("Users", "Sex");
-
-        public static FieldInfo eMail = new FieldInfo("Users", "EMail");
     }
 }

@@ -1,18 +1,11 @@
 using System;
 using Welnevik.Data.Mappings;
-using Welnevik.Data.Validates;
 
 namespace FileWebManage
 {
-    /// <summary>
-    /// Maps to the Users table (IUser).
-    /// </summary>
-    [Table(@"Users")]
-    [Serializable]
-    public class User : DataObject
+    public class User : DataObject, IUser
     {
         private String mUserID;
-        [ID, UID]
         public String UserID
         {
             get { return this.mUserID; }
@@ -24,8 +17,6 @@ namespace FileWebManage
         }
 
         private String mUserName;
-        [Unique("该用户名已经存在"),NotNull("用户名不能为空")]
-        [Column]
         public String UserName
         {
             get { return this.mUserName; }
@@ -37,7 +28,6 @@ namespace FileWebManage
         }
 
         private Boolean mEnabled;
-        [Column]
         public Boolean Enabled
         {
             get { return this.mEnabled; }
@@ -49,7 +39,6 @@ namespace FileWebManage
         }
 
         private Boolean mIsAdmin;
-        [Column]
         public Boolean IsAdmin
         {
             get { return this.mIsAdmin; }
@@ -61,8 +50,6 @@ namespace FileWebManage
         }
 
         private String mUserPWD;
-        [NotNull("用户密码不能为空")]
-        [Column, Encrypt]
         public String UserPWD
         {
             get { return this.mUserPWD; }
@@ -74,7 +61,6 @@ namespace FileWebManage
         }
 
         private Boolean mIsCreateUser;
-        [Column]
         public Boolean IsCreateUser
         {
             get { return this.mIsCreateUser; }
@@ -86,7 +72,6 @@ namespace FileWebManage
         }
 
         private String mParentID;
-        [Column]
         public String ParentID
         {
             get { return this.mParentID; }
@@ -98,7 +83,6 @@ namespace FileWebManage
         }
 
         private Int32 mUploadSize;
-        [Column]
         public Int32 UploadSize
         {
             get { return this.mUploadSize; }
@@ -116,15 +100,9 @@ namespace FileWebManage
         public static Welnevik.Data.FieldInfo enabled = new Welnevik.Data.FieldInfo("Users", "Enabled");
     }
 
-    /// <summary>
-    /// Maps to the Permissions table (IPermissions).
-    /// </summary>
-    [Table]
-    [Serializable]
-    public class Permissions : DataObject
+    public class Permissions : DataObject, IPermissions
     {
         private String mPermissionID;
-        [ID, UID]
         public String PermissionID
         {
             get { return this.mPermissionID; }
@@ -136,7 +114,6 @@ namespace FileWebManage
         }
 
         private String mUserID;
-        [Column]
         public String UserID
         {
             get { return this.mUserID; }
@@ -148,7 +125,6 @@ namespace FileWebManage
         }
 
         private String mFolder;
-        [Column]
         public String Folder
         {
             get { return this.mFolder; }
@@ -160,7 +136,6 @@ namespace FileWebManage
         }
 
         private Boolean mCanUpload;
-        [Column]
         public Boolean CanUpload
         {
             get { return this.mCanUpload; }
@@ -172,7 +147,6 @@ namespace FileWebManage
         }
 
         private Boolean mCanDownload;
-        [Column]
         public Boolean CanDownload
         {
             get { return this.mCanDownload; }
@@ -184,7 +158,6 @@ namespace FileWebManage
         }
 
         private Boolean mCanDelete;
-        [Column]
         public Boolean CanDelete
         {
             get { return this.mCanDelete; }
@@ -196,7 +169,6 @@ namespace FileWebManage
         }
 
         private Boolean mCanModify;
-        [Column]
         public Boolean CanModify
         {
             get { return this.mCanModify; }
@@ -212,15 +184,9 @@ namespace FileWebManage
         public static Welnevik.Data.FieldInfo folder = new Welnevik.Data.FieldInfo("Permissions", "Folder");
     }
 
-    /// <summary>
-    /// Reads the Users table without the password (IUserView).
-    /// </summary>
-    [Table(@"Users")]
-    [Serializable]
-    public class UserView : DataObject
+    public class UserView : DataObject, IUserView
     {
         private String mUserID;
-        [Column]
         public String UserID
         {
             get { return this.mUserID; }
@@ -232,7 +198,6 @@ namespace FileWebManage
         }
 
         private String mUserName;
-        [Column]
         public String UserName
         {
             get { return this.mUserName; }
@@ -244,7 +209,6 @@ namespace FileWebManage
         }
 
         private Boolean mEnabled;
-        [Column]
         public Boolean Enabled
         {
             get { return this.mEnabled; }
@@ -256,7 +220,6 @@ namespace FileWebManage
         }
 
         private Boolean mIsAdmin;
-        [Column]
         public Boolean IsAdmin
         {
             get { return this.mIsAdmin; }
@@ -268,7 +231,6 @@ namespace FileWebManage
         }
 
         private Boolean mIsCreateUser;
-        [Column]
         public Boolean IsCreateUser
         {
             get { return this.mIsCreateUser; }
@@ -280,7 +242,6 @@ namespace FileWebManage
         }
 
         private String mParentID;
-        [Column]
         public String ParentID
         {
             get { return this.mParentID; }
@@ -292,7 +253,6 @@ namespace FileWebManage
         }
 
         private Int32 mUploadSize;
-        [Column]
         public Int32 UploadSize
         {
             get { return this.mUploadSize; }

@@ -2,7 +2,6 @@
 <html>
 <body>
   <form id="form1" runat="server">
-    Dorremex
   </form>
 </body>
 </html>

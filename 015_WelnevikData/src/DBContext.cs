@@ -1,4 +1,3 @@
-using System;
 using System.Configuration;
 using System.Data.Common;
 using Welnevik.Data.Mappings;
@@ -12,9 +11,10 @@ namespace Welnevik.Data
     public static class DBContext
     {
         // The .config entries, read once (Mono's System.Web can later hide a test host's .config).
-        private static ConnectionStringSettings[] mSettings = Array.ConvertAll((ConnectionType[])Enum.GetValues(typeof(ConnectionType)), type => ConfigurationManager.ConnectionStrings[type.ToString()]);
+        private static ConnectionStringSettingsCollection mSettings = ConfigurationManager.ConnectionStrings;
 
-        private static string[] mConnectionStrings = Array.ConvertAll(mSettings, setting => setting == null ? null : setting.ConnectionString);
+        // The strings set by the program; null leaves the .config entry's string.
+        private static string[] mConnectionStrings = new string[2];
 
         private static ConnectionType mType = ConnectionType.Default;
 
@@ -25,9 +25,9 @@ namespace Welnevik.Data
         {
             get
             {
-                ConnectionStringSettings setting = mSettings[(int)mType];
-                string provider = setting == null || string.IsNullOrEmpty(setting.ProviderName) ? "System.Data.OleDb" : setting.ProviderName;
-                return new ConnectinContext(DbProviderFactories.GetFactory(provider), mConnectionStrings[(int)mType]);
+                ConnectionStringSettings setting = mSettings[mType.ToString()];
+                string provider = setting == null ? "System.Data.OleDb" : setting.ProviderName;
+                return new ConnectinContext(DbProviderFactories.GetFactory(provider), mConnectionStrings[(int)mType] ?? setting.ConnectionString);
             }
         }
 

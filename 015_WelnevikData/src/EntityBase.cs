@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 
 namespace Welnevik.Data
 {
@@ -53,8 +54,7 @@ namespace Welnevik.Data
         /// </summary>
         protected static T OnListFirst<T>(IConnectinContext context, string select, Expression expression, string orderBy, string groupBy) where T : EntityBase, new()
         {
-            IList<T> items = OnList<T>(context, select, expression, new Region(0, 1), orderBy, groupBy);
-            return items.Count > 0 ? items[0] : null;
+            return OnList<T>(context, select, expression, new Region(0, 1), orderBy, groupBy).FirstOrDefault();
         }
 
         /// <summary>
@@ -62,10 +62,7 @@ namespace Welnevik.Data
         /// </summary>
         protected static int OnCount(IConnectinContext context, string table, Expression expression, string groupBy)
         {
-            Command cmd = new Command(groupBy == null ? "select count(*) from " + table : "select count(*) from (select count(*) as _c from " + table).Where(expression);
-            if (groupBy != null)
-                cmd.Append(" group by " + groupBy + ") _t");
-            return System.Convert.ToInt32(cmd.ExecuteScalar(context));
+            return System.Convert.ToInt32(new Command("select count(*) from (select 1 from " + table).Where(expression).Tail(groupBy, null).Append(") _t").ExecuteScalar(context));
         }
 
         /// <summary>

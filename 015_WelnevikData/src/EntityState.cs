@@ -45,11 +45,7 @@ namespace Welnevik.Data
         {
             if (_Loaded)
             {
-                Update update = new Update(table);
-                foreach (Field field in fields)
-                    update.AddField(field.Name, field.Value);
-                update.Where = new FieldInfo(table, key.Name).Eq(key.Value);
-                update.Execute(context);
+                new Update(table, fields) { Where = new FieldInfo(table, key.Name).Eq(key.Value) }.Execute(context);
                 return;
             }
             List<Field> items = new List<Field>(fields);

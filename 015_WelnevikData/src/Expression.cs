@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using Welnevik.Data.Mappings;
 
@@ -108,8 +109,7 @@ namespace Welnevik.Data
         /// </summary>
         public T ListFirst<T>() where T : DataObject, new()
         {
-            IList<T> items = List<T>(new Region(0, 1));
-            return items.Count > 0 ? items[0] : null;
+            return List<T>(new Region(0, 1)).FirstOrDefault();
         }
 
         public int Count<T>() where T : DataObject, new()

@@ -19,11 +19,6 @@ namespace Welnevik.Data
             mName = name;
         }
 
-        public string Table
-        {
-            get { return mTable; }
-        }
-
         public string Name
         {
             get { return mName; }

@@ -16,6 +16,11 @@ namespace Welnevik.Data
             mTable = table;
         }
 
+        internal Update(string table, IEnumerable<Field> fields) : this(table)
+        {
+            mFields.AddRange(fields);
+        }
+
         public Expression Where { get; set; }
 
         public void AddField(string name, object value)

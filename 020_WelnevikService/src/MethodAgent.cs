@@ -181,7 +181,11 @@ namespace Welnevik.Service
 			return ret;
 		}
 
-		internal static IEnumerable<Type> LoadedTypes()
+		/// <summary>
+		/// The types of every assembly loaded in the application domain; a web application has loaded its bin
+		/// assemblies at start.
+		/// </summary>
+		public static IEnumerable<Type> LoadedTypes()
 		{
 			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
 				foreach (Type type in assembly.GetTypes())

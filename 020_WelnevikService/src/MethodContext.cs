@@ -90,7 +90,7 @@ namespace Welnevik.Service
 					{
 						// Output values are read back from Parameters by the same index as
 						// Agent.Parameters.
-						OutputProperties[Agent.Parameters[i].Info.Name] = Parameters[i];
+						OutputProperties.Add(Agent.Parameters[i].Info.Name, Parameters[i]);
 					}
 				}
 			}

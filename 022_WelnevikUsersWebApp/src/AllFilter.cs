@@ -8,7 +8,7 @@ namespace Welnevik.Users.WebApp
 {
     public class AllFilter : FilterAttribute
     {
-        #region FilterAttribute Members
+        #region IFilterHandler Members
 
         protected override void OnExecute(FilterContext context)
         {

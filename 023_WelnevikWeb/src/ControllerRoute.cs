@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
-using System.Web.Compilation;
+using Welnevik.Service;
 
 namespace Welnevik.Web
 {
@@ -37,17 +36,14 @@ namespace Welnevik.Web
 
         public ControllerRoute()
         {
-            foreach (Assembly assembly in BuildManager.GetReferencedAssemblies())
+            foreach (Type type in MethodAgent.LoadedTypes())
             {
-                foreach (Type type in assembly.GetTypes())
+                ControllerAttribute controller = (ControllerAttribute)Attribute.GetCustomAttribute(type, typeof(ControllerAttribute));
+                if (controller == null) continue;
+                foreach (Type action in type.GetNestedTypes())
                 {
-                    ControllerAttribute controller = (ControllerAttribute)Attribute.GetCustomAttribute(type, typeof(ControllerAttribute));
-                    if (controller == null) continue;
-                    foreach (Type action in type.GetNestedTypes())
-                    {
-                        if (!action.IsAbstract && action.IsSubclassOf(typeof(Action)))
-                            mActions.Add(controller.Path + action.Name, new ActionBuilder(action));
-                    }
+                    if (!action.IsAbstract && action.IsSubclassOf(typeof(Action)))
+                        mActions.Add(controller.Path + action.Name, new ActionBuilder(action));
                 }
             }
         }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Reflection;
-using System.Web.Compilation;
 using Welnevik.Core;
 using Welnevik.Service;
 using Welnevik.Service.Binders;
@@ -20,13 +19,10 @@ namespace Welnevik.Web
 
         public ServiceRoute()
         {
-            foreach (Assembly assembly in BuildManager.GetReferencedAssemblies())
+            foreach (Type type in MethodAgent.LoadedTypes())
             {
-                foreach (Type type in assembly.GetTypes())
-                {
-                    if (Attribute.IsDefined(type, typeof(ServiceAttribute)))
-                        mServices.Add(type.FullName, type);
-                }
+                if (Attribute.IsDefined(type, typeof(ServiceAttribute)))
+                    mServices.Add(type.FullName, type);
             }
         }
 

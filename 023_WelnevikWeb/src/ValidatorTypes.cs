@@ -5,9 +5,7 @@ namespace Welnevik.Web
     /// </summary>
     public enum ValidatorType
     {
-        String,
-        Number,
-        Date
+        String
     }
 
     /// <summary>
@@ -15,12 +13,7 @@ namespace Welnevik.Web
     /// </summary>
     public enum CompareType
     {
-        Equal,
-        NotEqual,
-        Greater,
-        GreaterEqual,
-        Less,
-        LessEqual
+        Equal
     }
 
     /// <summary>

@@ -139,12 +139,8 @@ namespace Welnevik.Data.Mappings
 
         internal int Edit(Expression expression, Field[] values)
         {
-            Update update = new Update(mTable);
-            foreach (Field value in values)
-                update.AddField(value.Name, value.Value);
-            update.Where = expression;
             using (IConnectinContext context = DBContext.Context)
-                return update.Execute(context);
+                return new Update(mTable, values) { Where = expression }.Execute(context);
         }
 
         /// <summary>

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Web;
-using System.Web.Compilation;
 using System.Web.SessionState;
 using System.Xml;
+using Welnevik.Service;
 
 namespace Welnevik.Web.Services
 {
@@ -18,14 +17,11 @@ namespace Welnevik.Web.Services
 
         public MapperRoute()
         {
-            foreach (Assembly assembly in BuildManager.GetReferencedAssemblies())
+            foreach (Type type in MethodAgent.LoadedTypes())
             {
-                foreach (Type type in assembly.GetTypes())
-                {
-                    ActionMapperAttribute mapper = (ActionMapperAttribute)Attribute.GetCustomAttribute(type, typeof(ActionMapperAttribute));
-                    if (mapper != null)
-                        mActions.Add("/" + (mapper.Name ?? type.Name), new MapperBuilder(type));
-                }
+                ActionMapperAttribute mapper = (ActionMapperAttribute)Attribute.GetCustomAttribute(type, typeof(ActionMapperAttribute));
+                if (mapper != null)
+                    mActions.Add("/" + (mapper.Name ?? type.Name), new MapperBuilder(type));
             }
         }
 
