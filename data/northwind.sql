@@ -1,13 +1,14 @@
 -- A small Northwind sample for SQLite: the tables and columns that 007, 016, 017, 019 and the tests read.
 -- Dates are stored as 'yyyy-MM-dd HH:mm:ss' text, the form Mono.Data.Sqlite binds DateTime values in.
+-- Text columns compare without regard to case (COLLATE NOCASE), as Jet's do.
 CREATE TABLE Employees (
   EmployeeID INTEGER PRIMARY KEY AUTOINCREMENT,
-  LastName TEXT NOT NULL,
-  FirstName TEXT NOT NULL,
+  LastName TEXT COLLATE NOCASE NOT NULL,
+  FirstName TEXT COLLATE NOCASE NOT NULL,
   BirthDate DATETIME,
-  City TEXT,
-  Region TEXT,
-  Country TEXT,
+  City TEXT COLLATE NOCASE,
+  Region TEXT COLLATE NOCASE,
+  Country TEXT COLLATE NOCASE,
   ReportsTo INTEGER
 );
 INSERT INTO Employees VALUES (1,'Davolio','Nancy','1948-12-08 00:00:00','Seattle','WA','USA',2);
@@ -19,11 +20,11 @@ INSERT INTO Employees VALUES (6,'Chen','Wei','1968-05-12 00:00:00','广州','亚
 INSERT INTO Employees VALUES (7,'Liang','Mei','1971-11-23 00:00:00','广州','亚洲','中国',5);
 
 CREATE TABLE Customers (
-  CustomerID TEXT PRIMARY KEY,
-  CompanyName TEXT NOT NULL,
-  City TEXT,
-  Region TEXT,
-  Country TEXT
+  CustomerID TEXT COLLATE NOCASE PRIMARY KEY,
+  CompanyName TEXT COLLATE NOCASE NOT NULL,
+  City TEXT COLLATE NOCASE,
+  Region TEXT COLLATE NOCASE,
+  Country TEXT COLLATE NOCASE
 );
 INSERT INTO Customers VALUES ('ALFKI','Alfreds Futterkiste','Berlin',NULL,'Germany');
 INSERT INTO Customers VALUES ('ANATR','Ana Trujillo Emparedados y helados','México D.F.',NULL,'Mexico');
@@ -39,7 +40,7 @@ INSERT INTO Customers VALUES ('CACTU','Cactus Comidas para llevar','Buenos Aires
 
 CREATE TABLE Products (
   ProductID INTEGER PRIMARY KEY AUTOINCREMENT,
-  ProductName TEXT NOT NULL,
+  ProductName TEXT COLLATE NOCASE NOT NULL,
   UnitPrice MONEY
 );
 INSERT INTO Products VALUES (1,'Chai',18);
@@ -56,7 +57,7 @@ INSERT INTO Products VALUES (11,'Queso Manchego La Pastora',38);
 
 CREATE TABLE Orders (
   OrderID INTEGER PRIMARY KEY AUTOINCREMENT,
-  CustomerID TEXT REFERENCES Customers(CustomerID),
+  CustomerID TEXT COLLATE NOCASE REFERENCES Customers(CustomerID),
   EmployeeID INTEGER REFERENCES Employees(EmployeeID),
   OrderDate DATETIME,
   RequiredDate DATETIME,

@@ -96,6 +96,10 @@ namespace Backend.Tests
             janet.Save();
             Assert.AreEqual("China", Employee.Load(3).Country);
             Assert.AreEqual(7, Employee.Count(null));
+            // Jet's SELECT @@IDENTITY reads the new key back on SQLite too.
+            Employee alex = new Employee { FirstName = "Alex", LastName = "Doe" };
+            alex.Save();
+            Assert.AreEqual(8, alex.EmployeeID);
             Assert.IsNull(Employee.Load(99));
             Employee.Load(7).Delete();
             Assert.IsNull(Employee.Load(7));

@@ -60,7 +60,11 @@ namespace Welnevik.Data
             }
             cmd.Append(") values (" + values + ")").Execute(context);
             if (key != null && key.GetValueAfterInsert)
-                key.Value = new Command(key.GetValueBy).ExecuteScalar(context);
+            {
+                // SQLite stands in for Jet here, so Jet's identity query is answered with its own.
+                string sql = key.GetValueBy.Trim().Equals("SELECT @@IDENTITY", StringComparison.OrdinalIgnoreCase) ? ((ConnectinContext)context).IdentitySql : key.GetValueBy;
+                key.Value = new Command(sql).ExecuteScalar(context);
+            }
             _Loaded = true;
         }
     }
