@@ -121,6 +121,19 @@ namespace Backend.Tests
         }
 
         [TestMethod]
+        public void AFieldThatDoesNotBindShowsItsErrorInPlaceOfTheList()
+        {
+            string number = Assert.ThrowsException<FormatException>(() => int.Parse("x")).Message;
+            string date = Assert.ThrowsException<FormatException>(() => DateTime.Parse("notadate")).Message;
+            foreach (string path in new[] { "products.aspx?PriceFrom=abc", "orders.aspx?OrderDateFrom=notadate", "customers.aspx?pageindex=x" })
+            {
+                string page = Get(path);
+                StringAssert.Contains(page, "<p class=\"error\">" + (path.StartsWith("orders") ? date : number) + "</p>");
+                Assert.AreEqual(0, Rows(page).Length);
+            }
+        }
+
+        [TestMethod]
         public void OrderDetailShowsTheOrderAndItsLines()
         {
             string order = Get("orderdetail.aspx?OrderID=10250");
