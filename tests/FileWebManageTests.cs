@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -81,13 +80,6 @@ namespace Backend.Tests
             return Call("UserList", "clientid=" + mAdmin + "&MatchName=" + name).Descendants("UserID").Single().Value;
         }
 
-        static string Sql(string query)
-        {
-            var info = new ProcessStartInfo("sqlite3", "\"" + mData + "FileWebManage.db\" \"" + query + "\"") { UseShellExecute = false, RedirectStandardOutput = true };
-            using (var process = Process.Start(info))
-                return process.StandardOutput.ReadToEnd().Trim();
-        }
-
         internal static void AssertError(string message, XElement answer)
         {
             Assert.AreEqual("Error", answer.Name.LocalName);
@@ -101,6 +93,18 @@ namespace Backend.Tests
             string name;
             NewUser(out name);
             Assert.IsTrue(Directory.Exists(mData + "files/" + name));
+        }
+
+        [TestMethod]
+        public void AdminHasTheFolderTheBuildMade()
+        {
+            Assert.AreEqual("Result", Call("ContentList", "clientid=" + mAdmin).Name.LocalName);
+            string file = Path.Combine(Path.GetTempPath(), "a" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".txt");
+            File.WriteAllText(file, "admin");
+            new WebClient().UploadFile(mUrl + "/UploadFile.xml?clientid=" + mAdmin, file);
+            string stored = mData + "files/admin/" + Path.GetFileName(file);
+            Assert.AreEqual("admin", File.ReadAllText(stored));
+            File.Delete(stored);
         }
 
         [TestMethod]
@@ -223,11 +227,12 @@ namespace Backend.Tests
             string name, id;
             NewUser(out name);
             id = UserID(name);
-            string rows = "select CanUpload, CanDownload, CanModify from Permissions where UserID = '" + id + "'";
+            Func<string> rows = () => string.Join(" ", Db.Sqlite(mData + "FileWebManage.db", "select UserID, CanUpload, CanDownload, CanModify from Permissions")
+                .Split('\n').Where(row => row.StartsWith(id + "|")).Select(row => row.Substring(id.Length + 1)));
             Call("SetPermissions", "clientid=" + mAdmin + "&UserID=" + id + "&Folder=docs/&CanUpload=true");
-            Assert.AreEqual("1|0|0", Sql(rows));
+            Assert.AreEqual("1|0|0", rows());
             Call("SetPermissions", "clientid=" + mAdmin + "&UserID=" + id + "&Folder=docs/&CanDownload=true&CanModify=true");
-            Assert.AreEqual("0|1|1", Sql(rows));
+            Assert.AreEqual("0|1|1", rows());
         }
     }
 }

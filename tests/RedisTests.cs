@@ -68,7 +68,7 @@ namespace Backend.Tests
         [TestMethod]
         public void HandlerAnswersGetAndList()
         {
-            string url = Served.Start("012_ServiceStackRedisExtend", 8112) + "/redis.ashx?key=", key = NewKey();
+            string url = Served.Start("012_ServiceStackRedisExtend", 8112) + "/redis.ashx?type=System.String&key=", key = NewKey();
             mClient.Set(key, new Item { Name = "ann" });
             mClient.AddToList(key + "l", 1);
             mClient.AddToList(key + "l", 2);

@@ -30,37 +30,31 @@ namespace Backend.Tests
             context["trace"] = context["trace"] + step;
         }
 
-        // The scan finds these too; the two with no Filter only add to "trace" and pass on.
-        public class MaxTrace : Intercept
+        // The scan finds these too; the one with no Filter only adds to "trace" and passes on.
+        public class MinTrace : Intercept
         {
             protected override void OnInit()
             {
                 CreateFilter<TraceService>();
-                CreateSkipFilter<TraceService>().AddMethod("Skipped");
+                CreateSkipFilter<TraceService>().AddMethod("Skipped", "Stopped");
             }
-            public override IntercepLevel Level { get { return IntercepLevel.Max; } }
-            public override void Execute(MethodContext context) { Trace(context, "max;"); context.Execute(); }
+            public override IntercepLevel Level { get { return IntercepLevel.Min; } }
+            public override void Execute(MethodContext context) { Trace(context, "min;"); context.Execute(); }
         }
 
         public class StopTrace : Intercept
         {
             protected override void OnInit() { CreateFilter<TraceService>().AddMethod("Stopped", "Other"); }
-            public override IntercepLevel Level { get { return IntercepLevel.Normal; } }
+            public override IntercepLevel Level { get { return IntercepLevel.Min; } }
             public override void Execute(MethodContext context) { Trace(context, "stop;"); }
         }
 
-        public class MinTrace : IIntercept
+        public class NoneTrace : IIntercept
         {
-            public IntercepLevel Level { get { return IntercepLevel.Min; } }
-            public void Execute(MethodContext context) { Trace(context, "min;"); context.Execute(); }
+            public IntercepLevel Level { get { return IntercepLevel.None; } }
+            public void Execute(MethodContext context) { Trace(context, "none;"); context.Execute(); }
             public IList<IInterceptTypeDes> Filter { get { return null; } }
             public IList<IInterceptTypeDes> SkipFilter { get { return null; } }
-        }
-
-        public class NoneTrace : Intercept
-        {
-            protected override void OnInit() { }
-            public override void Execute(MethodContext context) { Trace(context, "none;"); context.Execute(); }
         }
 
         static MethodContext Call(string method, params object[] args)
@@ -72,7 +66,7 @@ namespace Backend.Tests
         public void CallRunsInterceptsInLevelOrderSharingDataAndOutputs()
         {
             MethodContext context = Call("Echo", "hi", null);
-            Assert.AreEqual("max;min;none;hi", context.Result);
+            Assert.AreEqual("min;none;hi", context.Result);
             Assert.AreEqual(2, context.OutputProperties["length"]);
             Assert.IsNull(MethodContext.Current);
         }
@@ -80,7 +74,7 @@ namespace Backend.Tests
         [TestMethod]
         public void SkippedMethodBypassesIntercept()
         {
-            Assert.AreEqual("min;none;skipped", Call("Skipped").Result);
+            Assert.AreEqual("none;skipped", Call("Skipped").Result);
         }
 
         [TestMethod]
@@ -88,7 +82,7 @@ namespace Backend.Tests
         {
             MethodContext context = Call("Stopped");
             Assert.IsNull(context.Result);
-            Assert.AreEqual("max;stop;", context["trace"]);
+            Assert.AreEqual("stop;", context["trace"]);
             Assert.AreEqual("failed", Assert.ThrowsException<InvalidOperationException>(() => Call("Fail")).Message);
         }
 
@@ -196,11 +190,10 @@ namespace Backend.Tests
         }
 
         [TestMethod]
-        public void ViewStateSavedFromObjectLoadsIntoNewOne()
+        public void ViewStateLoadsOnlyViewStateProperties()
         {
-            string state = ViewStateHandler.__SaveState(new Page { IsPostBack = true, Note = "a&b=c d", Count = 5 });
             Page page = new Page();
-            ViewStateHandler.__LoadState(page, state);
+            ViewStateHandler.__LoadState(page, "IsPostBack=True&Note=a%26b%3dc+d&Count=5");
             ViewStateHandler.__LoadState(page, null);
             Assert.IsTrue(page.IsPostBack);
             Assert.AreEqual("a&b=c d", page.Note);

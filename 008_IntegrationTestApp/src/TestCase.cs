@@ -1,11 +1,10 @@
-using System.Diagnostics;
 using System.Net;
 using System.Threading;
 
 namespace IntegrationTest.App
 {
     /// <summary>
-    /// Requests one URL over and over from its workers, counting successes, failures and the time taken.
+    /// Requests one URL over and over from its workers, counting successes and failures.
     /// </summary>
     public class TestCase
     {
@@ -13,7 +12,6 @@ namespace IntegrationTest.App
         private int mWorkers;
         private long mSuccess;
         private long mFailure;
-        private long mTicks;
 
         public TestCase(string url, int workers)
         {
@@ -32,7 +30,6 @@ namespace IntegrationTest.App
             var client = new WebClient();
             while (true)
             {
-                var watch = Stopwatch.StartNew();
                 try
                 {
                     client.DownloadData(mUrl);
@@ -42,15 +39,12 @@ namespace IntegrationTest.App
                 {
                     Interlocked.Increment(ref mFailure);
                 }
-                Interlocked.Add(ref mTicks, watch.Elapsed.Ticks);
             }
         }
 
         public override string ToString()
         {
-            long success = Interlocked.Read(ref mSuccess), failure = Interlocked.Read(ref mFailure);
-            double mean = success + failure == 0 ? 0 : Interlocked.Read(ref mTicks) / 10000.0 / (success + failure);
-            return string.Format("{0} x{1}: ok {2}, failed {3}, mean {4:0.0} ms", mUrl, mWorkers, success, failure, mean);
+            return string.Format("{0} x{1}: ok {2}, failed {3}", mUrl, mWorkers, Interlocked.Read(ref mSuccess), Interlocked.Read(ref mFailure));
         }
     }
 }

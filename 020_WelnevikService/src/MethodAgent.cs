@@ -70,9 +70,7 @@ namespace Welnevik.Service
 	public enum IntercepLevel
 	{
 		None,
-		Min,
-		Normal,
-		Max
+		Min
 	}
 
 	public interface IInterceptTypeDes

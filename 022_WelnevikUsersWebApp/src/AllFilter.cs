@@ -8,14 +8,10 @@ namespace Welnevik.Users.WebApp
 {
     public class AllFilter : FilterAttribute
     {
-        #region IFilterHandler Members
-
         protected override void OnExecute(FilterContext context)
         {
             DBContext.DB = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + HttpRuntime.AppDomainAppPath + "user.mdb";
             context.Execute();
         }
-
-        #endregion
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Serialization;
@@ -11,8 +10,6 @@ namespace Welnevik.Core
     /// </summary>
     public static class Functions
     {
-        static Dictionary<string, XmlSerializer> mSerializers = new Dictionary<string, XmlSerializer>();
-
         /// <summary>
         /// 获取属性上指定类型的Attribute
         /// </summary>
@@ -22,22 +19,11 @@ namespace Welnevik.Core
         }
 
         /// <summary>
-        /// 获取XmlSerializer. Each one is kept: a new XmlSerializer(Type, XmlRootAttribute) makes a
-        /// new assembly on every call.
+        /// 获取XmlSerializer
         /// </summary>
         public static XmlSerializer GetXmlSerializer(Type type, XmlRootAttribute root)
         {
-            string key = type.AssemblyQualifiedName + "|" + root.ElementName + "|" + root.Namespace + "|" + root.DataType;
-            lock (mSerializers)
-            {
-                XmlSerializer result;
-                if (!mSerializers.TryGetValue(key, out result))
-                {
-                    result = new XmlSerializer(type, root);
-                    mSerializers.Add(key, result);
-                }
-                return result;
-            }
+            return new XmlSerializer(type, root);
         }
     }
 }
