@@ -93,6 +93,8 @@ namespace Backend.Tests
             string name;
             NewUser(out name);
             Assert.IsTrue(Directory.Exists(mData + "files/" + name));
+            AssertError("用户名不正确!", Call("Register", "UserName=../" + name + "&UserPWD=pw&Code=" + mCode));
+            Assert.IsFalse(Directory.Exists(mData + name));
         }
 
         [TestMethod]
@@ -127,8 +129,9 @@ namespace Backend.Tests
             Assert.AreEqual("docs/ a.txt", string.Join(" ", root.Descendants("FileItem").Select(i => i.Element("Path").Value)));
             XElement docs = Call("ContentList", "clientid=" + client + "&Path=docs/");
             Assert.AreEqual("docs/", docs.Element("Path").Value);
-            Assert.AreEqual(@"\: ..:docs sub:docs/sub/", string.Join(" ", docs.Descendants("FileItem").Select(i => i.Element("Name").Value + ":" + i.Element("Path").Value)));
-            Assert.AreEqual("docs/", Call("ContentList", "clientid=" + client + "&Path=docs/sub&Previous=true").Element("Path").Value);
+            Assert.AreEqual(@"\: ..: sub:docs/sub/", string.Join(" ", docs.Descendants("FileItem").Select(i => i.Element("Name").Value + ":" + i.Element("Path").Value)));
+            Assert.AreEqual("docs/", Call("ContentList", "clientid=" + client + "&Path=docs/sub/").Descendants("FileItem").ElementAt(1).Element("Path").Value);
+            Assert.AreEqual("docs/", Call("ContentList", "clientid=" + client + "&Path=docs/sub/&Previous=true").Element("Path").Value);
             Assert.AreEqual("", Call("ContentList", "clientid=" + client + "&Path=docs&Previous=true").Element("Path").Value);
         }
 

@@ -103,6 +103,7 @@ namespace Backend.Tests
             Assert.IsNull(Employee.Load(99));
             Employee.Load(7).Delete();
             Assert.IsNull(Employee.Load(7));
+            Assert.AreEqual(0.15f, Detail.ListFirst((Detail.orderID == 10250) & (Detail.productID == 4)).Discount);
             Detail.Delete(Detail.orderID == 10248);
             Assert.AreEqual(9, Detail.Count(null));
         }

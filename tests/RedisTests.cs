@@ -28,6 +28,7 @@ namespace Backend.Tests
             Assert.AreEqual("ann", mClient.Get<Item>(key).Name);
             Assert.AreEqual("ann", ((Item)mClient.Get(key, typeof(Item))).Name);
             Assert.AreEqual("{\"Name\":\"ann\"}", mClient.GetJson(key));
+            Assert.IsNull(mClient.Get<Item>(NewKey()));
         }
 
         [TestMethod]
@@ -68,13 +69,14 @@ namespace Backend.Tests
         [TestMethod]
         public void HandlerAnswersGetAndList()
         {
-            string url = Served.Start("012_ServiceStackRedisExtend", 8112) + "/redis.ashx?type=System.String&key=", key = NewKey();
+            string handler = Served.Start("012_ServiceStackRedisExtend", 8112) + "/redis.ashx?", url = handler + "type=System.String&key=", key = NewKey();
             mClient.Set(key, new Item { Name = "ann" });
             mClient.AddToList(key + "l", 1);
             mClient.AddToList(key + "l", 2);
             mClient.AddToList(key + "l", 3);
             var web = new WebClient();
             Assert.AreEqual("{\"Name\":\"ann\"}", web.DownloadString(url + key + "&cmd=get"));
+            Assert.AreEqual("{\"Name\":\"ann\"}", web.DownloadString(handler + "cmd=get&key=" + key));
             Assert.AreEqual("[1,2,3]", web.DownloadString(url + key + "l&cmd=list"));
             Assert.AreEqual("[3]", web.DownloadString(url + key + "l&cmd=list&index=1&size=2"));
         }

@@ -56,6 +56,8 @@ namespace Backend.Tests
             Assert.AreEqual(Result.修改邮件地址_用户名不能为空, mService.ChangeEMail("", "bob02", "b@mail.example"));
             Assert.AreEqual(Result.修改邮件地址_邮件地址不能为空, mService.ChangeEMail("bob", "bob02", ""));
             Assert.AreEqual(Result.修改邮件地址_用户不存或密码不正确, mService.ChangeEMail("bob", "wrong", "b@mail.example"));
+            Assert.AreEqual(Result.修改邮件地址_邮件地址已经被其他用户使用, mService.ChangeEMail("bob", "bob02", "alice@mail.example"));
+            Assert.AreEqual(Result.处理成功, mService.ChangeEMail("bob", "bob02", "bob@mail.example"));
             Assert.AreEqual(Result.处理成功, mService.ChangeEMail("bob", "bob02", "b@mail.example"));
             Assert.AreEqual("b@mail.example", mService.Load("bob").EMail);
         }

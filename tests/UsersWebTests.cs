@@ -90,9 +90,12 @@ namespace Backend.Tests
         [TestMethod]
         public void ChangePwdSetsThePasswordForTheSignedIn()
         {
-            string name = NewUser();
-            AssertError("修改密码_新密码不能为空", Call(mSignedIn, "changepwd", "UserName=" + name + "&NewPWD="));
-            Call(mSignedIn, "changepwd", "UserName=" + name + "&NewPWD=new");
+            string name = NewUser(), other = NewUser();
+            var cookies = new CookieContainer();
+            Login(cookies, name, "pw");
+            AssertError("修改密码_新密码不能为空", Call(cookies, "changepwd", "UserName=" + name + "&NewPWD="));
+            AssertError("非法操作!", Call(cookies, "changepwd", "UserName=" + other + "&NewPWD=new"));
+            Call(cookies, "changepwd", "UserName=" + name + "&NewPWD=new");
             Assert.AreEqual("true", Login(new CookieContainer(), name, "new").Element("IsLogin").Value);
         }
 

@@ -179,6 +179,12 @@ namespace Backend.Tests
             StringAssert.Contains(script, ".StringCompare($('#name').val(),$('#name2').val(),'Equal');");
             StringAssert.Contains(script, "$('#nametip').text('same');");
             StringAssert.Contains(script, "$('#nametip').addClass('ErrorTip');");
+
+            js = new JSValidator("check");
+            Validator zip = js.Create("zip").Show.Regex(@"^\d{5}$", "can't");
+            script = js.Add(zip).ToString();
+            StringAssert.Contains(script, @".MatchRegex($('#zip').val(),'^\\d{5}$');");
+            StringAssert.Contains(script, @"$('#ziptip').text('can\u0027t');");
         }
 
         [TestMethod]
@@ -188,7 +194,8 @@ namespace Backend.Tests
             foreach (string url in new[] { "a", "b", "c" })
                 history.Add(url);
             Assert.AreEqual("b", history.Get());
-            Assert.AreEqual("", history.Get());
+            history.Add("d");
+            Assert.AreEqual("c", history.Get());
 
             // Eleven adds wrap the ring: the eleventh overwrites the first, and the one before it
             // is the tenth.
@@ -196,9 +203,6 @@ namespace Backend.Tests
             for (int i = 0; i < 11; i++)
                 history.Add("u" + i);
             Assert.AreEqual("u9", history.Get());
-            // The position is now back on u9's slot, which the next Add of u9 leaves as it is.
-            history.Add("u9");
-            Assert.AreEqual("u7", history.Get());
         }
     }
 }

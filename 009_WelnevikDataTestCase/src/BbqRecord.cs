@@ -28,7 +28,7 @@ namespace Welnevik.Data.TestCase
 		{
 		}
 
-		static string mSelectString = @"Select  from bbq";
+		static string mSelectString = @"Select * from bbq";
 
 		/// <summary>
 		/// Every query passes this unchanged to the base helpers; nothing in this class ever

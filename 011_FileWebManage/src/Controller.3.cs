@@ -44,7 +44,7 @@ namespace FileWebManage
                 var root = Untity.RootPath + Loginer.UserName + "/";
                 if (Previous)
                 {
-                    var pos = Path.LastIndexOf("/");
+                    var pos = Path.TrimEnd('/').LastIndexOf("/");
                     if (pos >= 0)
                     {
                         Path = Path.Substring(0, pos);
@@ -70,7 +70,7 @@ namespace FileWebManage
                 {
                     Items.Add(new FileItem { Name = "\\", Path = root, Type = ItemType.Folder });
 
-                    fFilter = Path.Substring(0, Path.LastIndexOf("/"));
+                    fFilter = Path.Substring(0, Path.TrimEnd('/').LastIndexOf("/") + 1);
                     if (fFilter.Length < root.Length)
                         fFilter += "/";
                     Items.Add(new FileItem { Name = "..", Path = fFilter, Type = ItemType.Folder });

@@ -26,6 +26,8 @@ namespace FileWebManage
             protected override void OnExecute()
             {
                 IV.Check();
+                if (string.IsNullOrEmpty(User.UserName) || User.UserName.Trim('.') == "" || Path.GetFileName(User.UserName) != User.UserName)
+                    throw new Exception("用户名不正确!");
                 User.Enabled = true;
                 User.UploadSize = 10240;
                 User.Save();

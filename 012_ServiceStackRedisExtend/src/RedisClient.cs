@@ -53,7 +53,10 @@ namespace ServiceStack.Redis.Extend
         {
             using (IRedisClient client = mClientManager.GetReadOnlyClient())
             {
-                return JsonConvert.DeserializeObject(client.GetValue(id), type);
+                string jsonstr = client.GetValue(id);
+                if (string.IsNullOrEmpty(jsonstr))
+                    return null;
+                return JsonConvert.DeserializeObject(jsonstr, type);
             }
         }
 

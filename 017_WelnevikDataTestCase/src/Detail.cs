@@ -20,7 +20,7 @@ namespace Welnevik.Data.TestCase
 		private int mProductID;
 		private decimal mUnitPrice;
 		private int mQuantity;
-		private int mDiscount;
+		private float mDiscount;
 		#endregion
 		#region 公共属性
 		/// <summary>
@@ -92,7 +92,7 @@ namespace Welnevik.Data.TestCase
 		/// <summary>
 		/// [order details].Discount
 		/// </summary>
-		public virtual int Discount
+		public virtual float Discount
 		{
 			get
 			{
@@ -484,9 +484,8 @@ namespace Welnevik.Data.TestCase
         {this.UnitPrice = (decimal)Convert(typeof(decimal), reader["_UnitPrice"]); }
         if(reader["_Quantity"]!=DBNull.Value)
         {this.Quantity = (int)Convert(typeof(int), reader["_Quantity"]); }
-        // Discount is read as an int, so a fractional value in this column is converted to int.
         if(reader["_Discount"]!=DBNull.Value)
-        {this.Discount = (int)Convert(typeof(int), reader["_Discount"]); }
+        {this.Discount = (float)Convert(typeof(float), reader["_Discount"]); }
 		} 
 		
 		#endregion

@@ -414,7 +414,8 @@ namespace Welnevik.Data.VSGenerator
                 new CodeMethodInvokeExpression(
                     new CodeMethodReferenceExpression(new CodeTypeReferenceExpression(Name), "ListFirst"),
                     new CodeArgumentReferenceExpression("context"),
-                    new CodeArgumentReferenceExpression("expression"))));
+                    new CodeArgumentReferenceExpression("expression"),
+                    new CodePrimitiveExpression(null))));
             //}
             CodeVariableDeclarationStatement d = new CodeVariableDeclarationStatement(TypeReferenceFactory.IConnectinContext(), "_context");
             // The declaration and the assignment objects are built once and then added to two

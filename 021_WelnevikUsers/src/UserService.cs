@@ -62,6 +62,10 @@ namespace Welnevik.Users
         /// 用户名不能为空
         /// </summary>
         修改邮件地址_用户名不能为空 = 303,
+        /// <summary>
+        /// 邮件地址已经被其他用户使用
+        /// </summary>
+        修改邮件地址_邮件地址已经被其他用户使用 = 304,
     }
 
     public class UserService
@@ -207,6 +211,13 @@ namespace Welnevik.Users
             if (user == null)
             {
                 return Result.修改邮件地址_用户不存或密码不正确;
+            }
+
+            //检查邮件地址
+            ex = User.eMail == newemail & User.userName != username;
+            if (User.Count(ex) > 0)
+            {
+                return Result.修改邮件地址_邮件地址已经被其他用户使用;
             }
 
             user.EMail = newemail;

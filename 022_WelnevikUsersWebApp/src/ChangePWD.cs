@@ -14,6 +14,10 @@ namespace Welnevik.Users.WebApp
         {
             Result result;
 
+            if (UserName != Loginer.UserName)
+            {
+                throw new Exception("非法操作!");
+            }
             result = _UserService.ChangePwd(UserName, NewPWD);
             if (result != Welnevik.Users.Result.处理成功)
             {

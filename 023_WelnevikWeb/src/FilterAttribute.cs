@@ -120,12 +120,11 @@ namespace Welnevik.Web
             {
                 // The last added url sits one behind index, so two back is the one added before
                 // it. For example, index 1 gives -1, which wraps to 9. With fewer than two adds,
-                // the result is an empty string. Because the position moves, the next Add
-                // overwrites that slot and repeated calls keep stepping back by two.
-                index -= 2;
-                if (index < 0)
-                    index = mHistory.Count + index;
-                return mHistory[index];
+                // the result is an empty string. The write position stays where it is.
+                int previous = index - 2;
+                if (previous < 0)
+                    previous = mHistory.Count + previous;
+                return mHistory[previous];
             }
         }
 

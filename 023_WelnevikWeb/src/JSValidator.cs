@@ -304,14 +304,14 @@ namespace Welnevik.Web
         /// <param name="msg"></param>
         void SetErrorMessage(string msg)
         {
-            // The message is placed as is inside a single-quoted script string and is also kept on
-            // the control's title attribute.
-            WriteLine("\t\t\t$('#{0}').attr('title','{1}');", mControl, msg);
+            // The message is escaped for a single-quoted script string and is also kept on the
+            // control's title attribute.
+            WriteLine("\t\t\t$('#{0}').attr('title','{1}');", mControl, HttpUtility.JavaScriptStringEncode(msg));
             if (ShowType == ValidatorShowType.CustomTip)
             {
                 if (ShowErrorTip)
                 {
-                    WriteLine("\t\t\t$('#{0}tip').text('{1}');", mControl, msg);
+                    WriteLine("\t\t\t$('#{0}tip').text('{1}');", mControl, HttpUtility.JavaScriptStringEncode(msg));
                 }
                 WriteLine("\t\t\t$('#{0}tip').removeClass('SuccessTip');", mControl);
                 WriteLine("\t\t\t$('#{0}tip').addClass('ErrorTip');", mControl);
@@ -321,7 +321,7 @@ namespace Welnevik.Web
                 // Outside CustomTip mode the text goes to Message instead of the page. The
                 // trailing line break keeps messages from several controls on separate lines in
                 // the alert.
-                WriteLine("\t\t\t this.Message='{0}\\r\\n';", msg);
+                WriteLine("\t\t\t this.Message='{0}\\r\\n';", HttpUtility.JavaScriptStringEncode(msg));
             }
         }
         /// <summary>
@@ -339,7 +339,7 @@ namespace Welnevik.Web
                 WriteLine("\t\t\t$('#{0}tip').text('{1}');", mControl, "");
                 if (ShowErrorTip)
                 {
-                    WriteLine("\t\t\t$('#{0}tip').text('{1}');", mControl, msg);
+                    WriteLine("\t\t\t$('#{0}tip').text('{1}');", mControl, HttpUtility.JavaScriptStringEncode(msg));
                 }
                 WriteLine("\t\t\t$('#{0}tip').removeClass('ErrorTip');", mControl);
                 WriteLine("\t\t\t$('#{0}tip').addClass('SuccessTip');", mControl);  
@@ -671,7 +671,7 @@ namespace Welnevik.Web
         /// <returns></returns>
         public Validator Regex(string regex, string errmsg, string successmsg)
         {
-            OutputScript(o => { WriteLine("\t\t_{0}.MatchRegex($('#{1}').val(),'{2}');", GetHashCode(), mControl, regex); }, errmsg, successmsg);
+            OutputScript(o => { WriteLine("\t\t_{0}.MatchRegex($('#{1}').val(),'{2}');", GetHashCode(), mControl, HttpUtility.JavaScriptStringEncode(regex)); }, errmsg, successmsg);
             return this;
         }
         /// <summary>

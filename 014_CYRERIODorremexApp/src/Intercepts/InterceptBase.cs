@@ -1,11 +1,14 @@
 using Welnevik.Service;
 using Component.Users;
 using System.Web;
+using System.Collections.Generic;
 
 namespace CYRERIO.Dorremex.App.Intercepts
 {
     public abstract class InterceptBase : Intercept
     {
+        static HashSet<string> mLoginers = new HashSet<string>();
+
         public HttpContext Http
         { 
             get { return HttpContext.Current; }
@@ -13,7 +16,10 @@ namespace CYRERIO.Dorremex.App.Intercepts
 
         protected void SetLoginer(string name)
         {
-            Http.Response.Cookies["__UserConfig"]["LOGINER"] = Core.BlowfishEasy.EncryptString(name);
+            string loginer = Core.BlowfishEasy.EncryptString(name);
+            lock (mLoginers)
+                mLoginers.Add(loginer);
+            Http.Response.Cookies["__UserConfig"]["LOGINER"] = loginer;
             Http.Response.Cookies["__UserConfig"].Path = "/";
         }
 
@@ -23,6 +29,9 @@ namespace CYRERIO.Dorremex.App.Intercepts
                 return "0000000000000000";
             if (Http.Request.Cookies["__UserConfig"]["LOGINER"] == null)
                 return "0000000000000000";
+            lock (mLoginers)
+                if (!mLoginers.Contains(Http.Request.Cookies["__UserConfig"]["LOGINER"]))
+                    return "0000000000000000";
 
             return Core.BlowfishEasy.DecryptString(Http.Request.Cookies["__UserConfig"]["LOGINER"]);
         }

@@ -9,8 +9,11 @@ namespace Welnevik.Web.Services
 
         public static PresenterXMLBuilder GetBuilder(Type type)
         {
-            if (!mObjMaps.ContainsKey(type)) CreateBuilder(type);
-            return mObjMaps[type];
+            lock (typeof(PresenterXMLBuilderFactory))
+            {
+                if (!mObjMaps.ContainsKey(type)) CreateBuilder(type);
+                return mObjMaps[type];
+            }
         }
 
         private static void CreateBuilder(Type type)
