@@ -71,8 +71,6 @@ namespace FileWebManage
                     Items.Add(new FileItem { Name = "\\", Path = root, Type = ItemType.Folder });
 
                     fFilter = Path.Substring(0, Path.TrimEnd('/').LastIndexOf("/") + 1);
-                    if (fFilter.Length < root.Length)
-                        fFilter += "/";
                     Items.Add(new FileItem { Name = "..", Path = fFilter, Type = ItemType.Folder });
                 }
 

@@ -474,7 +474,7 @@ namespace Welnevik.Data.TestCase
 		
 		protected override void OnLoadData(IDataReader reader)
 		{
-        // A DBNull column is skipped, so the property keeps its default (0 for the int and decimal
+        // A DBNull column is skipped, so the property keeps its default (0 for the int, decimal and float
         // fields) instead of failing the cast.
         if(reader["_OrderID"]!=DBNull.Value)
         {this.OrderID = (int)Convert(typeof(int), reader["_OrderID"]); }

@@ -34,7 +34,7 @@ namespace ServiceStack.Redis.Extend.Web
 
             String key = context.Request["key"];
 
-            Type type = context.Request["type"] == null ? null : Type.GetType(context.Request["type"]);
+            Type type = Type.GetType(context.Request["type"] ?? "");
 
             String str = null;
             switch(cmd.ToLower()){
