@@ -157,7 +157,7 @@ namespace Backend.Tests
                 { "IsPostBack", "true" }, { "ActionType", "Execute" }
             };
             Form form = new Form();
-            BinderAdapter.Full(form, data, null, false);
+            BinderAdapter.Fill(form, data, null, false);
             Assert.AreEqual("ann", form.Name);
             Assert.AreEqual(42, form.Age);
             Assert.IsTrue(form.Enabled);
@@ -174,7 +174,7 @@ namespace Backend.Tests
             Assert.AreEqual(7, form.Where.X);
             Assert.AreEqual("keep", form.Untouched);
             Hello hello = new Hello();
-            BinderAdapter.Full(hello, data, null, false);
+            BinderAdapter.Fill(hello, data, null, false);
             Assert.AreEqual("ann", hello.Name);
             Assert.IsFalse(hello.IsPostBack);
             Assert.AreEqual(Welnevik.Web.ActionType.Load, hello.ActionType);

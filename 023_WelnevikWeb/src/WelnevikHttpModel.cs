@@ -48,7 +48,7 @@ namespace Welnevik.Web
                         presenter = (Action)Activator.CreateInstance(action.ActionType);
                         MVCContext.Current.ViewData = presenter;
                         ViewStateHandler.__LoadState(presenter, HttpContext.Current.Request[VIEWSTATE_TAG]);
-                        BinderAdapter.Full(presenter, HttpContext.Current.Request.Params, null, (presenter as Action).IsPostBack);
+                        BinderAdapter.Fill(presenter, HttpContext.Current.Request.Params, null, (presenter as Action).IsPostBack);
                         (presenter as Action).ActionType = (ActionType)Enum.Parse(typeof(ActionType), HttpContext.Current.Request.RequestType);
                         action.Execute(presenter);
                         if ((presenter as Action).Result != null)

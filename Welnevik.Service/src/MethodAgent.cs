@@ -52,7 +52,7 @@ namespace Welnevik.Service
 		public override int Compare(IIntercept x, IIntercept y)
 		{
 			// Comparing y to x sorts by descending Level, so Min comes before None.
-			return ((int)y.Level).CompareTo((int)x.Level);
+			return y.Level.CompareTo(x.Level);
 		}
 	}
 

@@ -20,7 +20,7 @@ namespace Welnevik.Service.Binders
 		/// <summary>
 		/// Fills the public writable properties of target from data (key = prefix + property name).
 		/// </summary>
-		public static void Full(object target, NameValueCollection data, string prefix, bool isPostBack)
+		public static void Fill(object target, NameValueCollection data, string prefix, bool isPostBack)
 		{
 			foreach (PropertyInfo p in target.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
 			{
@@ -63,7 +63,7 @@ namespace Welnevik.Service.Binders
 				succeed = !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null;
 				if (!succeed) return null;
 				object ret = Activator.CreateInstance(type);
-				Full(ret, data, prefix, false);
+				Fill(ret, data, prefix, false);
 				return ret;
 			}
 			succeed = values != null;
