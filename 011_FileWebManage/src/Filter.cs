@@ -22,24 +22,24 @@ namespace FileWebManage
     [AttributeUsage(AttributeTargets.Class)]
     public class DownLoadFilter : FilterAttribute
     {
-        protected override void OnExecute(FilterContext action)
+        protected override void OnExecute(FilterContext context)
         {
-            Controller.FileDownload FileDown = (Controller.FileDownload)action.Action;
+            Controller.FileDownload FileDown = (Controller.FileDownload)context.Action;
             switch (Path.GetExtension(FileDown.FileName).ToLower())
             {
                 case ".config":
                     throw new Exception("本类型文件无法下载!");
             }
-            action.Execute();
+            context.Execute();
         }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
     public class UploadFilter : FilterAttribute
     {
-        protected override void OnExecute(FilterContext action)
+        protected override void OnExecute(FilterContext context)
         {
-            Controller.UploadFile uploadAction = (Controller.UploadFile)action.Action;
+            Controller.UploadFile uploadAction = (Controller.UploadFile)context.Action;
             foreach (var item in uploadAction.Files)
             {
                 if (Path.GetExtension(item.File.FileName).ToLower() == ".exe")
@@ -47,7 +47,7 @@ namespace FileWebManage
                     throw new Exception("不能上传EXE文件!");
                 }
             }
-            action.Execute();
+            context.Execute();
         }
     }
 
@@ -57,12 +57,12 @@ namespace FileWebManage
     [AttributeUsage(AttributeTargets.Class)]
     public class CertificateFilter : FilterAttribute
     {
-        protected override void OnExecute(FilterContext action)
+        protected override void OnExecute(FilterContext context)
         {
-            ICertificate certificate = action.Action as ICertificate;
+            ICertificate certificate = context.Action as ICertificate;
             if (certificate != null && Untity.GetByClientID(certificate.ClientID) == null)
                 throw new Exception("客户端ID无效,请重新登录!");
-            action.Execute();
+            context.Execute();
         }
     }
 
@@ -72,11 +72,11 @@ namespace FileWebManage
     [AttributeUsage(AttributeTargets.Class)]
     public class AdminFilter : FilterAttribute
     {
-        protected override void OnExecute(FilterContext action)
+        protected override void OnExecute(FilterContext context)
         {
-            if (!((Controller.UserBaseAction)action.Action).Loginer.IsAdmin)
+            if (!((Controller.UserBaseAction)context.Action).Loginer.IsAdmin)
                 throw new Exception("只有管理员可以执行该操作!");
-            action.Execute();
+            context.Execute();
         }
     }
 
@@ -88,14 +88,14 @@ namespace FileWebManage
     {
         static bool IsChangeConnection = false;
 
-        protected override void OnExecute(FilterContext action)
+        protected override void OnExecute(FilterContext context)
         {
             if (!IsChangeConnection)
             {
                 DBContext.SetConnectionString(ConnectionType.Default, "Data Source=" + MVCContext.Current.Http.Request.PhysicalApplicationPath + "app_data/FileWebManage.db");
                 IsChangeConnection = true;
             }
-            action.Execute();
+            context.Execute();
         }
     }
 }

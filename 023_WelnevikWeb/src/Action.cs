@@ -91,11 +91,11 @@ namespace Welnevik.Web
 			set
 			{
 				// This adds or replaces, so setting the same name twice never throws.
-				string s = name.ToLower();
-				if (this.Properties.ContainsKey(s))
-					this.Properties[s] = value;
+				string key = name.ToLower();
+				if (this.Properties.ContainsKey(key))
+					this.Properties[key] = value;
 				else
-					this.Properties.Add(s, value);
+					this.Properties.Add(key, value);
 			}
 		}
 

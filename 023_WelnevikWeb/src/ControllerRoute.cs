@@ -50,9 +50,9 @@ namespace Welnevik.Web
 
         public ActionBuilder Find(string path)
         {
-            ActionBuilder action;
-            mActions.TryGetValue(path, out action);
-            return action;
+            ActionBuilder builder;
+            mActions.TryGetValue(path, out builder);
+            return builder;
         }
     }
 }

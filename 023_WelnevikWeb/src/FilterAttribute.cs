@@ -21,17 +21,17 @@ namespace Welnevik.Web
         /// <summary>
         /// 触发
         /// </summary>
-        /// <param name="action"></param>
-        protected abstract void OnExecute(FilterContext action);
+        /// <param name="context"></param>
+        protected abstract void OnExecute(FilterContext context);
 
         /// <summary>
         /// 执行
         /// </summary>
-        /// <param name="action"></param>
-        public void Execute(FilterContext action)
+        /// <param name="context"></param>
+        public void Execute(FilterContext context)
         {
             // This is the public entry point, and subclasses supply the behaviour in OnExecute.
-            OnExecute(action);
+            OnExecute(context);
         }
     }
 
@@ -131,11 +131,11 @@ namespace Welnevik.Web
         /// <summary>
         /// 过滤器
         /// </summary>
-        /// <param name="action"></param>
-        protected override void OnExecute(FilterContext action)
+        /// <param name="context"></param>
+        protected override void OnExecute(FilterContext context)
         {
-            // This only passes control on to action.Execute and performs no check of its own.
-            action.Execute();
+            // This only passes control on to context.Execute and performs no check of its own.
+            context.Execute();
         }
     }
 }

@@ -27,45 +27,43 @@ namespace Welnevik.Web
         public void RequestExecute(Object source, EventArgs e)
         {
             Action presenter = null;
-            ActionBuilder action = null;
+            ActionBuilder builder = null;
             string virtualpath = null;
             try
             {
                 virtualpath = MVCContext.Current.Http.Request.Path;
-                string ext = Path.GetExtension(virtualpath);
-                IRoute route = ActionFactory.RouteTable[ext];
+                IRoute route = ActionFactory.RouteTable[Path.GetExtension(virtualpath)];
                 if (route == null) return;
                 MVCContext.Current[EXECUTETIME_TAG] = 0;
-                int k = virtualpath.LastIndexOf('.');
-                action = route.Find(virtualpath.Substring(0, k));
-                if (action != null)
+                builder = route.Find(virtualpath.Substring(0, virtualpath.LastIndexOf('.')));
+                if (builder != null)
                 {
                     Stopwatch timer = new Stopwatch();
                     timer.Reset();
                     timer.Start();
                     try
                     {
-                        presenter = (Action)Activator.CreateInstance(action.ActionType);
+                        presenter = (Action)Activator.CreateInstance(builder.ActionType);
                         MVCContext.Current.ViewData = presenter;
                         ViewStateHandler.__LoadState(presenter, HttpContext.Current.Request[VIEWSTATE_TAG]);
-                        BinderAdapter.Fill(presenter, HttpContext.Current.Request.Params, null, (presenter as Action).IsPostBack);
-                        (presenter as Action).ActionType = (ActionType)Enum.Parse(typeof(ActionType), HttpContext.Current.Request.RequestType);
-                        action.Execute(presenter);
-                        if ((presenter as Action).Result != null)
-                            (presenter as Action).Result.Execute();
-                        (presenter as Action).IsPostBack = true;
+                        BinderAdapter.Fill(presenter, HttpContext.Current.Request.Params, null, presenter.IsPostBack);
+                        presenter.ActionType = (ActionType)Enum.Parse(typeof(ActionType), HttpContext.Current.Request.RequestType);
+                        builder.Execute(presenter);
+                        if (presenter.Result != null)
+                            presenter.Result.Execute();
+                        presenter.IsPostBack = true;
                     }
                     // Redirect and Response.End end the request this way; that is no error.
                     catch (System.Threading.ThreadAbortException) { throw; }
                     catch (Exception ex)
                     {
                         MVCContext.Current.AppError = ex;
-                        if(action.ErrorResult != null) action.ErrorResult.Execute();
+                        if(builder.ErrorResult != null) builder.ErrorResult.Execute();
                         else throw ex;
                     }
                     finally
                     {
-                        foreach (PropertyHandler p in action.Properties)
+                        foreach (PropertyHandler p in builder.Properties)
                         {
                             MVCContext.Current[p.Property.Name] = p.Get(presenter);
                         }

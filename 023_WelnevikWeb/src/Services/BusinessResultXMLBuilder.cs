@@ -9,7 +9,6 @@ namespace Welnevik.Web.Services
     {
         public static void Builder(XmlWriter writer, BusinessResult result)
         {
-            XmlSerializer ser;
             XmlRootAttribute atr;
             if (result.ResultData != null)
             {
@@ -21,8 +20,7 @@ namespace Welnevik.Web.Services
                     atr.DataType = "";
                     atr.Namespace = "";
                     atr.ElementName = "Data";
-                    ser = Functions.GetXmlSerializer(result.ResultData.GetType(), atr);
-                    ser.Serialize(writer, result.ResultData);
+                    Functions.GetXmlSerializer(result.ResultData.GetType(), atr).Serialize(writer, result.ResultData);
                 }
             }
             writer.WriteStartElement("Properties");
@@ -35,8 +33,7 @@ namespace Welnevik.Web.Services
                     atr.DataType = "";
                     atr.Namespace = "";
                     atr.ElementName = key;
-                    ser = Functions.GetXmlSerializer(value.GetType(), atr);
-                    ser.Serialize(writer, value);
+                    Functions.GetXmlSerializer(value.GetType(), atr).Serialize(writer, value);
                 }
             }
             writer.WriteEndElement();

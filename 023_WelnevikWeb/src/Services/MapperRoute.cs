@@ -27,9 +27,9 @@ namespace Welnevik.Web.Services
 
         public ActionBuilder Find(string path)
         {
-            ActionBuilder action;
-            mActions.TryGetValue(path, out action);
-            return action;
+            ActionBuilder builder;
+            mActions.TryGetValue(path, out builder);
+            return builder;
         }
     }
 

@@ -19,12 +19,10 @@ namespace Welnevik.Web.Services
 
         private void Init()
         {
-            OutputXmlAttribute[] handles;
             foreach (System.Reflection.PropertyInfo info in PresenterType.GetProperties(
                      System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
             {
-                handles = Functions.GetPropertyAttributes<OutputXmlAttribute>(info, false);
-                if (handles.Length > 0)
+                if (Functions.GetPropertyAttributes<OutputXmlAttribute>(info, false).Length > 0)
                     Properties.Add(new Property(info));
             }
         }
@@ -42,16 +40,15 @@ namespace Welnevik.Web.Services
         public void Builder(XmlWriter writer, object presenter)
         {
             XmlRootAttribute atr;
-            foreach (Property info in Properties)
+            foreach (Property property in Properties)
             {
-                Type type = info.Handler.Property.PropertyType;
+                Type type = property.Handler.Property.PropertyType;
                 atr = new XmlRootAttribute();
-                atr.ElementName = info.Name;
-                object value = info.Handler.Get(presenter);
+                atr.ElementName = property.Name;
+                object value = property.Handler.Get(presenter);
                 if (type.IsValueType || type == typeof(string))
                 {
-                    XmlSerializer ser = Functions.GetXmlSerializer(type, atr);
-                    ser.Serialize(writer, value);
+                    Functions.GetXmlSerializer(type, atr).Serialize(writer, value);
                 }
                 else
                 {
@@ -59,14 +56,12 @@ namespace Welnevik.Web.Services
                     {
                         if (value != null)
                         {
-                            XmlSerializer ser = Functions.GetXmlSerializer(value.GetType(), atr);
-                            ser.Serialize(writer, value);
+                            Functions.GetXmlSerializer(value.GetType(), atr).Serialize(writer, value);
                         }
                     }
                     else
                     {
-                        XmlSerializer ser = Functions.GetXmlSerializer(type, atr);
-                        ser.Serialize(writer, value);
+                        Functions.GetXmlSerializer(type, atr).Serialize(writer, value);
                     }
                 }
             }

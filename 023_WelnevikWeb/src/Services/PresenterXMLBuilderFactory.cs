@@ -5,14 +5,14 @@ namespace Welnevik.Web.Services
 {
     class PresenterXMLBuilderFactory
     {
-        private static Dictionary<Type, PresenterXMLBuilder> mObjMaps = new Dictionary<Type, PresenterXMLBuilder>();
+        private static Dictionary<Type, PresenterXMLBuilder> mBuilders = new Dictionary<Type, PresenterXMLBuilder>();
 
         public static PresenterXMLBuilder GetBuilder(Type type)
         {
             lock (typeof(PresenterXMLBuilderFactory))
             {
-                if (!mObjMaps.ContainsKey(type)) CreateBuilder(type);
-                return mObjMaps[type];
+                if (!mBuilders.ContainsKey(type)) CreateBuilder(type);
+                return mBuilders[type];
             }
         }
 
@@ -20,9 +20,9 @@ namespace Welnevik.Web.Services
         {
             lock (typeof(PresenterXMLBuilderFactory))
             {
-                if (!mObjMaps.ContainsKey(type))
+                if (!mBuilders.ContainsKey(type))
                 {
-                    mObjMaps.Add(type, new PresenterXMLBuilder(type));
+                    mBuilders.Add(type, new PresenterXMLBuilder(type));
                 }
             }
         }

@@ -6,7 +6,7 @@ namespace Welnevik.Data.SqliteSamples.WebApp.Codes.Filters
 {
     public class SetConnection : FilterAttribute
     {
-        protected override void OnExecute(FilterContext action)
+        protected override void OnExecute(FilterContext context)
         {
             // The static flag is unsynchronized, so concurrent first requests may each set the
             // same connection string.
@@ -18,7 +18,7 @@ namespace Welnevik.Data.SqliteSamples.WebApp.Codes.Filters
                 DBContext.SetConnectionString(ConnectionType.Default, string.Format(str, MVCContext.Current.Http.Request.PhysicalApplicationPath));
                 IsChangeConnection = true;
             }
-            action.Execute();
+            context.Execute();
         }
 
         static bool IsChangeConnection = false;
