@@ -91,15 +91,15 @@ namespace Welnevik.Users
             }
 
             //检查用户名
-            Expression ex = User.userName == user.UserName;
-            if (User.Count( ex ) > 0)
+            Expression exp = User.userName == user.UserName;
+            if (User.Count( exp ) > 0)
             {
                 return Result.注册_用户名已经存在;
             }
 
             //检查邮件地址
-            ex = User.eMail == user.EMail;
-            if (User.Count(ex) > 0)
+            exp = User.eMail == user.EMail;
+            if (User.Count(exp) > 0)
             {
                 return Result.注册_邮件地址已经被其他用户使用;
             }
@@ -114,14 +114,13 @@ namespace Welnevik.Users
         /// <summary>
         /// 设置用户属性
         /// </summary>
-        public void Enabled(bool enabled, params string[] username)
+        public void Enabled(bool enabled, params string[] usernames)
         {
             using (IConnectinContext context = DBContext.Context)
             {
-                Expression ex = User.userName == username;
                 Update up = new Update(User.Table);
                 up.AddField( User.enabled.Name, enabled);
-                up.Where = ex;
+                up.Where = User.userName == usernames;
                 up.Execute(context);
             }
         }
@@ -129,14 +128,13 @@ namespace Welnevik.Users
         /// <summary>
         /// 修改用户类型
         /// </summary>
-        public void ChangeType(int type,params string[] username)
+        public void ChangeType(int type,params string[] usernames)
         {
             using (IConnectinContext context = DBContext.Context)
             {
-                Expression ex = User.userName == username;
                 Update up = new Update(User.Table);
                 up.AddField(User.userType.Name, type);
-                up.Where = ex;
+                up.Where = User.userName == usernames;
                 up.Execute(context);
             }
         }
@@ -156,8 +154,7 @@ namespace Welnevik.Users
                 return Result.修改密码_新密码不能为空;
             }
 
-            Expression ex = User.userName == username & User.userPWD == oldpwd;
-            User user = User.ListFirst(ex);
+            User user = User.ListFirst(User.userName == username & User.userPWD == oldpwd);
             if (user == null)
             {
                 return Result.修改密码_用户名或密码不正确;
@@ -179,8 +176,7 @@ namespace Welnevik.Users
                 return Result.修改密码_新密码不能为空;
             }
 
-            Expression ex = User.userName == username ;
-            User user = User.ListFirst(ex);
+            User user = User.ListFirst(User.userName == username);
             if (user == null)
             {
                 return Result.修改密码_用户不存在;
@@ -206,16 +202,16 @@ namespace Welnevik.Users
                 return Result.修改邮件地址_邮件地址不能为空;
             }
 
-            Expression ex = User.userName == username & User.userPWD == pwd;
-            User user = User.ListFirst(ex);
+            Expression exp = User.userName == username & User.userPWD == pwd;
+            User user = User.ListFirst(exp);
             if (user == null)
             {
                 return Result.修改邮件地址_用户不存或密码不正确;
             }
 
             //检查邮件地址
-            ex = User.eMail == newemail & User.userName != username;
-            if (User.Count(ex) > 0)
+            exp = User.eMail == newemail & User.userName != username;
+            if (User.Count(exp) > 0)
             {
                 return Result.修改邮件地址_邮件地址已经被其他用户使用;
             }
@@ -240,17 +236,17 @@ namespace Welnevik.Users
         /// <param name="matchemail">匹配用户email</param>
         public IList<User> List( string matchusername,string matchemail , Region region, string orderby,out int records )
         {
-            Expression ex = null;
+            Expression exp = null;
             if (!string.IsNullOrEmpty(matchusername))
             {
-                ex &= User.userName.Match(matchusername);
+                exp &= User.userName.Match(matchusername);
             }
             if (!string.IsNullOrEmpty(matchemail))
             {
-                ex &= User.eMail.Match(matchemail);
+                exp &= User.eMail.Match(matchemail);
             }
-            records = User.Count(ex);
-            return User.List( ex ,region,orderby);
+            records = User.Count(exp);
+            return User.List( exp ,region,orderby);
         }
 
         /// <summary>
