@@ -16,8 +16,7 @@ namespace ServiceStack.Redis.Extend
         }
 
         public RedisClient(string config) {
-            PooledRedisSection section = (PooledRedisSection)ConfigurationManager.GetSection(config);
-            Init(section);
+            Init((PooledRedisSection)ConfigurationManager.GetSection(config));
         }
 
         private void Init(PooledRedisSection section)
@@ -130,8 +129,7 @@ namespace ServiceStack.Redis.Extend
         /// <returns></returns>
         public System.Collections.IList List(string lstid,Type type)
         {
-            Type listType = typeof(List<>);
-            listType = listType.MakeGenericType(type);
+            Type listType = typeof(List<>).MakeGenericType(type);
             var list = (System.Collections.IList)Activator.CreateInstance(listType);
 
             using (IRedisClient client = mClientManager.GetReadOnlyClient()) {
@@ -147,8 +145,7 @@ namespace ServiceStack.Redis.Extend
 
         public System.Collections.IList List(string lstid, int page,int size, Type type)
         {
-            Type listType = typeof(List<>);
-            listType = listType.MakeGenericType(type);
+            Type listType = typeof(List<>).MakeGenericType(type);
             var list = (System.Collections.IList)Activator.CreateInstance(listType);
 
             using (IRedisClient client = mClientManager.GetReadOnlyClient())
