@@ -69,7 +69,7 @@ namespace Backend.Tests
         [TestMethod]
         public void HandlerAnswersGetAndList()
         {
-            string handler = Served.Start("012_ServiceStackRedisExtend", 8112) + "/redis.ashx?", url = handler + "type=System.String&key=", key = NewKey();
+            string handler = Served.Start("ServiceStack.Redis.Extend", 8112) + "/redis.ashx?", url = handler + "type=System.String&key=", key = NewKey();
             mClient.Set(key, new Item { Name = "ann" });
             mClient.AddToList(key + "l", 1);
             mClient.AddToList(key + "l", 2);
