@@ -5,9 +5,9 @@ using Welnevik.Data;
 namespace Component.Users.Test
 {
     [TestClass]
-    public class UnitTest1
+    public class UserTests
     {
-        public UnitTest1()
+        public UserTests()
         {
         }
 
