@@ -115,7 +115,7 @@ namespace Backend.Tests
         [TestMethod]
         public void FilterStoresItsTypeName()
         {
-            string page = new WebClient().DownloadString(Served.Start("003_WelnevikWebFilters", 8103) + "/default.aspx");
+            string page = new WebClient().DownloadString(Served.Start("Welnevik.Web.Filters", 8103) + "/default.aspx");
             StringAssert.Contains(page, "Welnevik.Web.Filters.Filters.Test");
         }
 
