@@ -26,7 +26,7 @@ namespace Backend.Tests
         [TestMethod]
         public void CasesCountAnswersOfTheServedApp()
         {
-            new WebClient().DownloadString(Served.Start("004_WelnevikWebHelloworldController", 8104) + "/default.aspx");
+            new WebClient().DownloadString(Served.Start("Welnevik.Web.Helloworld", 8104) + "/default.aspx");
             long[][] counts = RunProgram(mExe);
             Assert.IsTrue(counts.Length >= 6);
             Assert.IsTrue(counts[counts.Length - 1][0] > counts[counts.Length - 3][0]);

@@ -103,7 +103,7 @@ namespace Backend.Tests
         [TestMethod]
         public void HelloworldGreetsOnlyOnPost()
         {
-            string url = Served.Start("004_WelnevikWebHelloworldController", 8104) + "/default.aspx";
+            string url = Served.Start("Welnevik.Web.Helloworld", 8104) + "/default.aspx";
             var web = new WebClient();
             string page = web.DownloadString(url);
             StringAssert.Contains(page, "name=\"Name\"");
