@@ -132,10 +132,10 @@ namespace Backend.Tests
         [TestMethod]
         public void Part1ProgramUpdatesAndInserts()
         {
-            string db = Path.Combine(Served.Root, "007_WelnevikDataPart1/bin/Northwind.mdb");
+            string db = Path.Combine(Served.Root, "Welnevik.Data.Part1/bin/Northwind.mdb");
             string alex = "select count(*) from Employees where FirstName='alex'";
             int before = int.Parse(Db.Sqlite(db, alex));
-            string[] lines = Run("007_WelnevikDataPart1", "Welnevik.Data.Part1.exe");
+            string[] lines = Run("Welnevik.Data.Part1", "Welnevik.Data.Part1.exe");
             Assert.AreEqual("Janet\tLeverling", lines[0]);
             Assert.AreEqual(lines[1] + "Change", Db.Sqlite(db, "select Country from Employees where EmployeeID=3"));
             Assert.AreEqual(before + 1, int.Parse(Db.Sqlite(db, alex)));
