@@ -11,7 +11,7 @@ namespace Backend.Tests
     [TestClass]
     public class IntegrationTests
     {
-        static readonly string mExe = Path.Combine(Served.Root, "008_IntegrationTestApp/bin/Debug/net48/IntegrationTest.App.exe");
+        static readonly string mExe = Path.Combine(Served.Root, "IntegrationTest.App/bin/Debug/net48/IntegrationTest.App.exe");
 
         /// <summary>Runs the program for a few seconds, then stops it; returns the ok and failed counts of each status line.</summary>
         static long[][] RunProgram(string exe)
