@@ -27,7 +27,7 @@ namespace FileWebManage
 
             protected override void OnExecute()
             {
-                var root = Untity.RootPath + Loginer.UserName + "/";
+                var root = Utility.RootPath + Loginer.UserName + "/";
                 var path = InFolder(root, root + Path + FileName);
 
                 MVCContext.Current.Http.Response.Clear();

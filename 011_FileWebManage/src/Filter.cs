@@ -24,8 +24,8 @@ namespace FileWebManage
     {
         protected override void OnExecute(FilterContext context)
         {
-            Controller.FileDownload FileDown = (Controller.FileDownload)context.Action;
-            switch (Path.GetExtension(FileDown.FileName).ToLower())
+            Controller.FileDownload downloadAction = (Controller.FileDownload)context.Action;
+            switch (Path.GetExtension(downloadAction.FileName).ToLower())
             {
                 case ".config":
                     throw new Exception("本类型文件无法下载!");
@@ -60,7 +60,7 @@ namespace FileWebManage
         protected override void OnExecute(FilterContext context)
         {
             ICertificate certificate = context.Action as ICertificate;
-            if (certificate != null && Untity.GetByClientID(certificate.ClientID) == null)
+            if (certificate != null && Utility.GetByClientID(certificate.ClientID) == null)
                 throw new Exception("客户端ID无效,请重新登录!");
             context.Execute();
         }

@@ -56,15 +56,14 @@ namespace FileWebManage
                 lock (typeof(Register))
                 {
                     IV.Check();
-                    var exp = User.userName == UserName;
-                    var user = exp.ListFirst<User>();
+                    var user = (User.userName == UserName).ListFirst<User>();
                     if (user == null)
                         throw new Exception("用户名或密码不正确!");
                     if (user.UserPWD.ToLower() != UserPWD.ToLower())
                         throw new Exception("用户名或密码不正确!");
                     if (!user.Enabled)
                         throw new Exception("该用户已经禁用，请与管理员联系!");
-                    ClientID = Untity.CreateClientID(user.UserName).ClientID;
+                    ClientID = Utility.CreateClientID(user.UserName).ClientID;
                     UploadSize = user.UploadSize;
                     base.OnExecute();
                 }

@@ -31,10 +31,10 @@ namespace FileWebManage
             protected override void OnExecute()
             {
                 if (string.IsNullOrEmpty(Path))
-                    Path = Untity.RootPath + Loginer.UserName + "/";
+                    Path = Utility.RootPath + Loginer.UserName + "/";
                 else
-                    Path = Untity.RootPath + Loginer.UserName + "/" + Path;
-                Directory.CreateDirectory(InFolder(Untity.RootPath + Loginer.UserName + "/", Path + FolderName));
+                    Path = Utility.RootPath + Loginer.UserName + "/" + Path;
+                Directory.CreateDirectory(InFolder(Utility.RootPath + Loginer.UserName + "/", Path + FolderName));
 
                 base.OnExecute();
             }

@@ -31,7 +31,7 @@ namespace FileWebManage
                 User.Enabled = true;
                 User.UploadSize = 10240;
                 User.Save();
-                Directory.CreateDirectory(Untity.RootPath + User.UserName);
+                Directory.CreateDirectory(Utility.RootPath + User.UserName);
                 base.OnExecute();
             }
 

@@ -37,7 +37,7 @@ namespace FileWebManage
 
             protected override void OnExecute()
             {
-                var root = Untity.RootPath + Loginer.UserName + "/";
+                var root = Utility.RootPath + Loginer.UserName + "/";
                 var fileName = InFolder(root, root + Path + Resource);
                 if (Type == ItemType.Folder)
                 {

@@ -15,7 +15,7 @@ namespace FileWebManage
             public object Parse(NameValueCollection data, string key, string prefix, out bool succeed)
             {
                 succeed = true;
-                return Untity.GetByClientID(data["clientid"]);
+                return Utility.GetByClientID(data["clientid"]);
             }
         }
     }

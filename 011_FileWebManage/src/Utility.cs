@@ -7,7 +7,7 @@ namespace FileWebManage
     /// <summary>
     /// The users' folders, and the client IDs handed out at login (kept in memory, one per login).
     /// </summary>
-    public class Untity
+    public class Utility
     {
         static Dictionary<string, string> mClients = new Dictionary<string, string>();
 
@@ -46,9 +46,9 @@ namespace FileWebManage
         /// <summary>
         /// Hands out a new client ID for the user.
         /// </summary>
-        public static Untity CreateClientID(string userName)
+        public static Utility CreateClientID(string userName)
         {
-            Untity client = new Untity { mClientID = Guid.NewGuid().ToString("N") };
+            Utility client = new Utility { mClientID = Guid.NewGuid().ToString("N") };
             lock (mClients)
                 mClients.Add(client.ClientID, userName);
             return client;

@@ -31,11 +31,11 @@ namespace FileWebManage
             protected override void OnExecute()
             {
                 if (string.IsNullOrEmpty(Path))
-                    Path = Untity.RootPath + Loginer.UserName + "/";
+                    Path = Utility.RootPath + Loginer.UserName + "/";
                 else
-                    Path = Untity.RootPath + Loginer.UserName + "/" + Path;
+                    Path = Utility.RootPath + Loginer.UserName + "/" + Path;
 
-                var root = Untity.RootPath + Loginer.UserName + "/";
+                var root = Utility.RootPath + Loginer.UserName + "/";
                 InFolder(root, Path);
                 foreach (var item in Files)
                 {

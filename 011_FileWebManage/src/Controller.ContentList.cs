@@ -41,7 +41,7 @@ namespace FileWebManage
 
             protected override void OnExecute()
             {
-                var root = Untity.RootPath + Loginer.UserName + "/";
+                var root = Utility.RootPath + Loginer.UserName + "/";
                 if (Previous)
                 {
                     var pos = Path.TrimEnd('/').LastIndexOf("/");
@@ -63,26 +63,25 @@ namespace FileWebManage
                     Path = root + Path;
                 InFolder(root, Path);
 
-                string dFilter = null;
-                string fFilter = "";
+                string parentPath = "";
 
                 if (Path != root)
                 {
                     Items.Add(new FileItem { Name = "\\", Path = root, Type = ItemType.Folder });
 
-                    fFilter = Path.Substring(0, Path.TrimEnd('/').LastIndexOf("/") + 1);
-                    Items.Add(new FileItem { Name = "..", Path = fFilter, Type = ItemType.Folder });
+                    parentPath = Path.Substring(0, Path.TrimEnd('/').LastIndexOf("/") + 1);
+                    Items.Add(new FileItem { Name = "..", Path = parentPath, Type = ItemType.Folder });
                 }
 
                 string[] directory = GetFolder(Path, "");
                 for (int i = 0; i < directory.Length; i++)
                 {
                     string d = directory[i];
-                    Items.Add(new FileItem { Name = System.IO.Path.GetFileName(d), Path = PressPath(d), Type = ItemType.Folder });
+                    Items.Add(new FileItem { Name = System.IO.Path.GetFileName(d), Path = AddTrailingSlash(d), Type = ItemType.Folder });
                     Items[Items.Count - 1].CreateDate = Directory.GetCreationTime(d).ToShortDateString();
                 }
 
-                string[] file = GetFiles(Path, dFilter);
+                string[] file = GetFiles(Path, null);
                 for (int i = 0; i < file.Length; i++)
                 {
                     string f = file[i];
@@ -103,21 +102,21 @@ namespace FileWebManage
                 base.OnExecute();
             }
 
-            private static String[] GetFolder(String path, String parent)
+            private static String[] GetFolder(String path, String searchPattern)
             {
-                if (parent != null)
+                if (searchPattern != null)
                     return Directory.GetDirectories(path);
                 return Directory.GetDirectories(path);
             }
 
-            private static String[] GetFiles(String path, String parent)
+            private static String[] GetFiles(String path, String searchPattern)
             {
-                if (parent != null)
-                    return Directory.GetFiles(path, parent);
+                if (searchPattern != null)
+                    return Directory.GetFiles(path, searchPattern);
                 return Directory.GetFiles(path);
             }
 
-            private string PressPath(string path)
+            private string AddTrailingSlash(string path)
             {
                 if (path.Substring(path.Length - 1, 1) != "/")
                     return path + "/";
