@@ -12,14 +12,14 @@ namespace Backend.Tests
     [TestClass]
     public class FileWebManageTests
     {
-        static readonly string mData = Path.Combine(Served.Root, "011_FileWebManage/src/app_data/");
+        static readonly string mData = Path.Combine(Served.Root, "FileWebManage/src/app_data/");
         static readonly CookieContainer mCookies = new CookieContainer();
         static string mUrl, mCode, mAdmin;
 
         [ClassInitialize]
         public static void Start(TestContext context)
         {
-            mUrl = Served.Start("011_FileWebManage", 8111);
+            mUrl = Served.Start("FileWebManage", 8111);
             mCode = ReadCode(Get("ImageValidate", ""));
             mAdmin = Login("admin", "admin").Element("ClientID").Value;
         }
