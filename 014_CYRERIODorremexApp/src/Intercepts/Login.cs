@@ -14,11 +14,11 @@ namespace CYRERIO.Dorremex.App.Intercepts
         public override void Execute(MethodContext context)
         {
             context.Execute();
-            User outResult = (User)context.Result;
+            User user = (User)context.Result;
 
-            if (outResult == null) throw new Exception("用户名或密码不正确!");
-            outResult.SysPassWord = "xxxxxx";
-            SetLoginer(outResult.UserName);
+            if (user == null) throw new Exception("用户名或密码不正确!");
+            user.SysPassWord = "xxxxxx";
+            SetLoginer(user.UserName);
         }
     }
 }

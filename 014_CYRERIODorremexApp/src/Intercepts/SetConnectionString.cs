@@ -23,10 +23,10 @@ namespace CYRERIO.Dorremex.App.Intercepts
         {
             if (!IsChangeConnection)
             {
-                string mdbPath = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0}app_data/DKPDb.mdb";
+                string connectionFormat = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source={0}app_data/DKPDb.mdb";
 
                 DBContext.SetConnectionString(ConnectionType.Default,
-                                              string.Format(mdbPath, 
+                                              string.Format(connectionFormat, 
                                                   MVCContext.Current.Http.Request.PhysicalApplicationPath));
 
                 IsChangeConnection = true;
