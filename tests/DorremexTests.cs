@@ -10,7 +10,7 @@ namespace Backend.Tests
     {
         static string Url
         {
-            get { return Served.Start("014_CYRERIODorremexApp", 8114); }
+            get { return Served.Start("CYRERIO.Dorremex.App", 8114); }
         }
 
         static string Call(string method, string query, CookieContainer cookies)
