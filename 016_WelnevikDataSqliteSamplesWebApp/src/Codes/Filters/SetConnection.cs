@@ -14,8 +14,7 @@ namespace Welnevik.Data.SqliteSamples.WebApp.Codes.Filters
             {
                 // The {0} slot takes the application's physical path, which ends in a separator,
                 // so the database is read from app_data under the site root.
-                string str = "Data Source={0}app_data/northwind.db;Pooling=true;FailIfMissing=false;";
-                DBContext.SetConnectionString(ConnectionType.Default, string.Format(str, MVCContext.Current.Http.Request.PhysicalApplicationPath));
+                DBContext.SetConnectionString(ConnectionType.Default, string.Format("Data Source={0}app_data/northwind.db;Pooling=true;FailIfMissing=false;", MVCContext.Current.Http.Request.PhysicalApplicationPath));
                 IsChangeConnection = true;
             }
             context.Execute();
