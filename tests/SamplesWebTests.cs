@@ -14,7 +14,7 @@ namespace Backend.Tests
     {
         static string Get(string path)
         {
-            return new WebClient { Encoding = Encoding.UTF8 }.DownloadString(Served.Start("016_WelnevikDataSqliteSamplesWebApp", 8116) + "/" + path);
+            return new WebClient { Encoding = Encoding.UTF8 }.DownloadString(Served.Start("Welnevik.Data.SqliteSamples.WebApp", 8116) + "/" + path);
         }
 
         /// <summary>The first cell of each list row.</summary>
@@ -32,7 +32,7 @@ namespace Backend.Tests
         /// <summary>Posts the editor form without following the redirect; returns its Location.</summary>
         static string Post(string form)
         {
-            var request = (HttpWebRequest)WebRequest.Create(Served.Start("016_WelnevikDataSqliteSamplesWebApp", 8116) + "/employeeeditor.aspx");
+            var request = (HttpWebRequest)WebRequest.Create(Served.Start("Welnevik.Data.SqliteSamples.WebApp", 8116) + "/employeeeditor.aspx");
             request.Method = "POST";
             request.ContentType = "application/x-www-form-urlencoded";
             request.AllowAutoRedirect = false;
