@@ -89,7 +89,7 @@ namespace Welnevik.Data.TestCase
         }
 
         [TestMethod]
-        public void NotRt()
+        public void NotEq()
         {
             Expression exp = Order.employeeID.NotEq(4);
             WriteExpression(exp);
@@ -127,7 +127,7 @@ namespace Welnevik.Data.TestCase
         }
 
         [TestMethod]
-        public void NoTInTable()
+        public void NotInTable()
         {
             Expression exp = Order.employeeID.NotIn(Employee.employeeID, Employee.country.Eq("usa"));
             WriteExpression(exp);
@@ -387,8 +387,7 @@ namespace Welnevik.Data.TestCase
         {
             // The customer field is qualified with the alias o for the same reason, because
             // OrderByCustomer lists rows from a joined query.
-            FieldInfo customer = Order.customerID.At("o");
-            Expression exp = customer == new string[] { "ANATR", "ANTON", "BLONP" };
+            Expression exp = Order.customerID.At("o") == new string[] { "ANATR", "ANTON", "BLONP" };
             IList<OrderByCustomer> Orders = OrderByCustomer.List(exp);
             WriteExpression(exp);
             TestContext.WriteLine("Count\tCompanyName");
