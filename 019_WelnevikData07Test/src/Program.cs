@@ -24,7 +24,6 @@ namespace Welnevik.Data07.Test
             emp.City = "广州";
             // EmployeeID is never set before this call; it is read only after Save.
             emp.Save();
-            int id = emp.EmployeeID;
             Console.WriteLine(string.Format("ID:{0}\t FirstName:{1}", emp.EmployeeID, emp.FirstName));
             // This looks the row up by City, not by the id just saved, so when other 广州 rows
             // already exist the printed ID can differ from the one printed above.
