@@ -121,7 +121,7 @@ namespace Backend.Tests
         [TestMethod]
         public void Data07ProgramInsertsAndCounts()
         {
-            string[] lines = Run("019_WelnevikData07Test", "Welnevik.Data07.Test.exe");
+            string[] lines = Run("Welnevik.Data07.Test", "Welnevik.Data07.Test.exe");
             StringAssert.Matches(lines[0], new System.Text.RegularExpressions.Regex(@"^ID:\d+\t FirstName:Lena$"));
             Assert.AreEqual("ID:6\t FirstName:Wei", lines[1]);
             CollectionAssert.Contains(lines, "USA:4");
