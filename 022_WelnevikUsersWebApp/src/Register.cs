@@ -5,14 +5,13 @@ using Welnevik.Web.Services;
 namespace Welnevik.Users.WebApp
 {
     [ActionMapper(@"Register")]
-    public class Actions : ActionBase
+    public class Register : ActionBase
     {
         public User User { get; set; }
 
         protected override void OnGet()
         {
-            Result result;
-            result = _UserService.Register(User);
+            Result result = _UserService.Register(User);
             if (result != Welnevik.Users.Result.处理成功)
             {
                 throw new Exception(result.ToString());
