@@ -18,7 +18,7 @@ namespace Backend.Tests
         [ClassInitialize]
         public static void Start(TestContext context)
         {
-            mUrl = Served.Start("022_WelnevikUsersWebApp", 8122);
+            mUrl = Served.Start("Welnevik.Users.WebApp", 8122);
             Login(mSignedIn, NewUser(), "pw");
         }
 
