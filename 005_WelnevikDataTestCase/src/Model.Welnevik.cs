@@ -661,53 +661,53 @@ namespace Welnevik.Data.TestCase
 			// written by the insert; the base save is handed it as the field whose value is read
 			// back after the insert.
 			IList<Field> fields = new List<Field>();
-			Field f = new Field();
-			f.Name = "OrderID";
-			f.Value = this.OrderID;
+			Field keyField = new Field();
+			keyField.Name = "OrderID";
+			keyField.Value = this.OrderID;
 			// The value is read with SELECT @@IDENTITY after the insert, so the key is taken from
 			// the database rather than from this.OrderID.
-			f.GetValueBy = "SELECT @@IDENTITY " ;
-			f.GetValueAfterInsert = true;
-			Field f2 = new Field();
-			f2.Name = "CustomerID";
-			f2.Value = this.CustomerID;
-			fields.Add(f2);
+			keyField.GetValueBy = "SELECT @@IDENTITY " ;
+			keyField.GetValueAfterInsert = true;
+			Field field = new Field();
+			field.Name = "CustomerID";
+			field.Value = this.CustomerID;
+			fields.Add(field);
 			
-			f2 = new Field();
-			f2.Name = "EmployeeID";
-			f2.Value = this.EmployeeID;
-			fields.Add(f2);
+			field = new Field();
+			field.Name = "EmployeeID";
+			field.Value = this.EmployeeID;
+			fields.Add(field);
 			
-			f2 = new Field();
-			f2.Name = "OrderDate";
-			f2.Value = this.OrderDate;
-			fields.Add(f2);
+			field = new Field();
+			field.Name = "OrderDate";
+			field.Value = this.OrderDate;
+			fields.Add(field);
 			
-			f2 = new Field();
-			f2.Name = "RequiredDate";
-			f2.Value = this.RequiredDate;
-			fields.Add(f2);
+			field = new Field();
+			field.Name = "RequiredDate";
+			field.Value = this.RequiredDate;
+			fields.Add(field);
 			
-			f2 = new Field();
-			f2.Name = "ShippedDate";
-			f2.Value = this.ShippedDate;
-			fields.Add(f2);
+			field = new Field();
+			field.Name = "ShippedDate";
+			field.Value = this.ShippedDate;
+			fields.Add(field);
 			
-			f2 = new Field();
-			f2.Name = "ShipVia";
-			f2.Value = this.ShipVia;
-			fields.Add(f2);
+			field = new Field();
+			field.Name = "ShipVia";
+			field.Value = this.ShipVia;
+			fields.Add(field);
 			
-			f2 = new Field();
-			f2.Name = "Freight";
-			f2.Value = this.Freight;
-			fields.Add(f2);
+			field = new Field();
+			field.Name = "Freight";
+			field.Value = this.Freight;
+			fields.Add(field);
 			
-			base.OnSave(context, "Orders", fields, f);
+			base.OnSave(context, "Orders", fields, keyField);
 			// Assigning the key again goes through the setter, so OrderID is recorded as changed
 			// after every save; the value is converted to int whatever type the identity query
 			// returns.
-			this.OrderID = (int)base.Convert(typeof(int), f.Value);
+			this.OrderID = (int)base.Convert(typeof(int), keyField.Value);
 		}
 
 		/// <summary>
@@ -1325,35 +1325,35 @@ namespace Welnevik.Data.TestCase
 			IList<Field> fields = new List<Field>();
 			// The key field is kept out of fields and passed on its own, so EmployeeID is filled
 			// from the database after the insert and never written by it.
-			Field f = new Field();
-			f.Name = "EmployeeID";
-			f.Value = this.EmployeeID;
-			f.GetValueBy = "SELECT @@IDENTITY" ;
-			f.GetValueAfterInsert = true;
-			Field f2 = new Field();
-			f2.Name = "FirstName";
-			f2.Value = this.FirstName;
-			fields.Add(f2);
+			Field keyField = new Field();
+			keyField.Name = "EmployeeID";
+			keyField.Value = this.EmployeeID;
+			keyField.GetValueBy = "SELECT @@IDENTITY" ;
+			keyField.GetValueAfterInsert = true;
+			Field field = new Field();
+			field.Name = "FirstName";
+			field.Value = this.FirstName;
+			fields.Add(field);
 			
-			f2 = new Field();
-			f2.Name = "LastName";
-			f2.Value = this.LastName;
-			fields.Add(f2);
+			field = new Field();
+			field.Name = "LastName";
+			field.Value = this.LastName;
+			fields.Add(field);
 			
-			f2 = new Field();
-			f2.Name = "Country";
-			f2.Value = this.Country;
-			fields.Add(f2);
+			field = new Field();
+			field.Name = "Country";
+			field.Value = this.Country;
+			fields.Add(field);
 			
-			f2 = new Field();
-			f2.Name = "ReportsTo";
-			f2.Value = this.ReportsTo;
-			fields.Add(f2);
+			field = new Field();
+			field.Name = "ReportsTo";
+			field.Value = this.ReportsTo;
+			fields.Add(field);
 			
-			base.OnSave(context, "Employees", fields, f);
+			base.OnSave(context, "Employees", fields, keyField);
 			// The returned identity is converted to int and stored back through the setter, which
 			// marks EmployeeID as changed again.
-			this.EmployeeID = (int)base.Convert(typeof(int), f.Value);
+			this.EmployeeID = (int)base.Convert(typeof(int), keyField.Value);
 		}
 
 		public virtual void Save()
