@@ -427,8 +427,7 @@ namespace Welnevik.Users {
 			key.Value = UserName;
 			key.GetValueBy = "";
 			key.GetValueAfterInsert = false;
-			Field item = null;
-			item = new Field();
+			Field item = new Field();
 			item.Name = "UserPWD";
 			item.Value = UserPWD;
 			fields.Add(item);
