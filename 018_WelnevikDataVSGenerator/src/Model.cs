@@ -310,44 +310,44 @@ namespace Welnevik.Data.VSGenerator
 
         private void BuilderSelectAndGroup()
         {
-            StringBuilder mselect = new StringBuilder();
-            StringBuilder mgroup = new StringBuilder();
-            int v = 0;
-            bool stat = false;
+            StringBuilder selectList = new StringBuilder();
+            StringBuilder groupList = new StringBuilder();
+            int itemCount = 0;
+            bool hasAggregate = false;
             if (ID != null)
             {
                 // The key column always leads the select list, and every item is aliased "_" plus
                 // the property name. BuilderReaderItem indexes the reader by that same "_Name", so
                 // renaming either side breaks row loading.
-                mselect.Append("(" + ID.Column + ") as _" + ID.Name);
-                mgroup.Append("(" + ID.Column + ")");
-                v++;
+                selectList.Append("(" + ID.Column + ") as _" + ID.Name);
+                groupList.Append("(" + ID.Column + ")");
+                itemCount++;
             }
             foreach (Property p in Properties)
             {
                 // A comma goes in only once something is already in the list. Without a key, the
                 // first property is written with no leading comma.
-                if (mselect.Length > 1)
-                    mselect.Append(",");
+                if (selectList.Length > 1)
+                    selectList.Append(",");
                 // A property with a Stat value becomes an aggregate such as "(SUM(Amount)) as
                 // _Amount" and is kept out of the group list. Only plain columns are grouped.
                 if (p.Stat != string.Empty)
                 {
-                    stat = true;
+                    hasAggregate = true;
                     if (p.Distinct)
-                        mselect.Append("(" + p.Stat + "( Distinct " + p.Column + ")) as _" + p.Name);
+                        selectList.Append("(" + p.Stat + "( Distinct " + p.Column + ")) as _" + p.Name);
                     else
-                        mselect.Append("(" + p.Stat + "(" + p.Column + ")) as _" + p.Name);
+                        selectList.Append("(" + p.Stat + "(" + p.Column + ")) as _" + p.Name);
                 }
                 else
                 {
-                    mselect.Append("(" + p.Column + ") as _" + p.Name);
+                    selectList.Append("(" + p.Column + ") as _" + p.Name);
                     // This mirrors the select-list comma rule. With no key and an aggregate as the
                     // first property, the first grouped column still gets no leading comma.
-                    if (mgroup.Length > 1) mgroup.Append(",");
-                    mgroup.Append("(" + p.Column + ")");
+                    if (groupList.Length > 1) groupList.Append(",");
+                    groupList.Append("(" + p.Column + ")");
                 }
-                v++;
+                itemCount++;
             }
             CodeMemberField d = new CodeMemberField();
             d.Type = TypeReferenceFactory.StringType();
@@ -355,7 +355,7 @@ namespace Welnevik.Data.VSGenerator
             d.Name = "mSelectString";
             // The full statement is fixed when the generator runs, for example "Select (Id) as
             // _Id,(Name) as _Name from Users". Callers add only the where, order and group parts.
-            d.InitExpression = new CodePrimitiveExpression("Select " + mselect.ToString() + " from " + this.Table);
+            d.InitExpression = new CodePrimitiveExpression("Select " + selectList.ToString() + " from " + this.Table);
             mEntity.Members.Add(d);
             d = new CodeMemberField();
             d.Name = "mGroupString";
@@ -368,9 +368,9 @@ namespace Welnevik.Data.VSGenerator
             // one of them is an aggregate. Otherwise mGroupString is null, which the EntityBase
             // helpers receive as "no grouping". For example, a key plus one SUM property gives
             // "(Id)". A single aggregate column alone gives null.
-            if (v > 1 && stat)
+            if (itemCount > 1 && hasAggregate)
             {
-                d.InitExpression = new CodePrimitiveExpression(mgroup.ToString());
+                d.InitExpression = new CodePrimitiveExpression(groupList.ToString());
             }
             else
                 d.InitExpression = new CodePrimitiveExpression(null);
@@ -757,11 +757,9 @@ namespace Welnevik.Data.VSGenerator
             e.CatchClauses.Add(f);
 
 
-            // The explicit cast selects the Save(context) overload with one argument, rather than
-            // this Save with no arguments.
             e.TryStatements.Add(new CodeMethodInvokeExpression(
                 new CodeMethodReferenceExpression(new CodeThisReferenceExpression(), "Save"),
-                (CodeExpression)new CodeVariableReferenceExpression("_context")));
+                new CodeVariableReferenceExpression("_context")));
 
 
             e.FinallyStatements.Add(new CodeMethodInvokeExpression(new CodeMethodReferenceExpression(new CodeVariableReferenceExpression("_context"), "Dispose")));
@@ -998,7 +996,7 @@ namespace Welnevik.Data.VSGenerator
                     new CodePrimitiveExpression(null))));
 
 
-            // The five AVG overloads without a context mirror the three that take one plus the
+            // The four AVG overloads without a context mirror the three that take one plus the
             // full one. Each opens and disposes its own context.
             CodeVariableDeclarationStatement d = new CodeVariableDeclarationStatement(TypeReferenceFactory.IConnectinContext(), "_context");
             CodeAssignStatement c = GetContext();
