@@ -4,7 +4,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace Backend.Tests
 {
-    /// <summary>014 served by ./serve: UserService calls over the service route through its intercepts.</summary>
+    /// <summary>CYRERIO.Dorremex.App served by ./serve: UserService calls over the service route through its intercepts.</summary>
     [TestClass]
     public class DorremexTests
     {

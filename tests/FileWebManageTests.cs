@@ -8,7 +8,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace Backend.Tests
 {
-    /// <summary>011 through HTTP as its client drives it: "/Action.xml" requests that answer XML.</summary>
+    /// <summary>FileWebManage through HTTP as its client drives it: "/Action.xml" requests that answer XML.</summary>
     [TestClass]
     public class FileWebManageTests
     {

@@ -32,7 +32,7 @@ namespace Backend.Tests
         public string Password { get { return mPassword; } set { mPassword = value; EntityState.FieldChange("Password"); } }
     }
 
-    /// <summary>The attribute-mapped objects (019's classes) and the 019 and 007 programs.</summary>
+    /// <summary>The attribute-mapped objects (Welnevik.Data07.Test's classes) and the Welnevik.Data07.Test and Welnevik.Data.Part1 programs.</summary>
     [TestClass]
     public class MappingTests
     {

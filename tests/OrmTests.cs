@@ -35,7 +35,7 @@ namespace Backend.Tests
         }
     }
 
-    /// <summary>017's generated entities on the Northwind sample.</summary>
+    /// <summary>Welnevik.Data.TestCase's generated entities on the Northwind sample.</summary>
     [TestClass]
     public class OrmTests
     {

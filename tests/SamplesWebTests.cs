@@ -8,7 +8,7 @@ using Microsoft.VisualStudio.TestTools.UnitTesting;
 
 namespace Backend.Tests
 {
-    /// <summary>The SQLite samples web app (016) served by ./serve, as a browser uses it.</summary>
+    /// <summary>The SQLite samples web app served by ./serve, as a browser uses it.</summary>
     [TestClass]
     public class SamplesWebTests
     {

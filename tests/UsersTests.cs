@@ -8,7 +8,7 @@ using Components = Component.Users;
 
 namespace Backend.Tests
 {
-    /// <summary>021's UserService on the [User] sample (alice, bob, carol), and 001's Component.Users.</summary>
+    /// <summary>Welnevik.Users' UserService on the [User] sample (alice, bob, carol), and Component.Users.</summary>
     [TestClass]
     public class UsersTests
     {

@@ -8,7 +8,7 @@ using static Backend.Tests.FileWebManageTests;
 
 namespace Backend.Tests
 {
-    /// <summary>022 through HTTP: "/name.xml" requests answering XML, signed in by the forms cookie.</summary>
+    /// <summary>Welnevik.Users.WebApp through HTTP: "/name.xml" requests answering XML, signed in by the forms cookie.</summary>
     [TestClass]
     public class UsersWebTests
     {

@@ -1,6 +1,6 @@
 // Stand-in for the BlowfishNET library (no registry serves it): only the BlowfishEasy members that
-// 014 calls (and the namespace 011 imports). The cipher is BouncyCastle's Blowfish in CBC mode with a
-// random IV; the text form (hex of IV and cipher text) is this stand-in's own.
+// CYRERIO.Dorremex.App calls (and the namespace FileWebManage imports). The cipher is BouncyCastle's
+// Blowfish in CBC mode with a random IV; the text form (hex of IV and cipher text) is this stand-in's own.
 using System;
 using System.Text;
 using Org.BouncyCastle.Crypto;
